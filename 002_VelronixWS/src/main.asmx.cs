@@ -2,14 +2,14 @@ using System;
 using System.Web;
 using System.Web.Services;
 using System.Data;
-using ZenriRix;
+using LansaZa.DB;
 using System.Data.SqlClient;
 
 using VelronixWS.Code;
 
 namespace VelronixWS
 {
-   [WebService(Namespace = "http://blinds-service.example/")]
+   [WebService(Namespace = "http://vendor.example/")]
    [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
    [System.ComponentModel.ToolboxItem(false)]
     public class main : System.Web.Services.WebService
@@ -36,19 +36,19 @@ namespace VelronixWS
        [WebMethod]
         public User.LoginResult Login(string login, string password, string deviceName, bool isAllowRelogin)
         {
-            return User.Login(login, password, deviceName, isAllowRelogin);
+            return Code.User.Login(login, password, deviceName, isAllowRelogin);
         }
 
        [WebMethod]
         public void Logout(int operatorID)
         {
-            User.Logout(operatorID);
+            Code.User.Logout(operatorID);
         }
 
        [WebMethod]
        public void UpdateUserActivity(int operatorID)
        {
-           User.UpdateUserActivity(operatorID);
+           Code.User.UpdateUserActivity(operatorID);
        }
 
         #endregion
@@ -58,7 +58,7 @@ namespace VelronixWS
        [WebMethod]
         public DataTable GetEmployeeList(User.EmployeeType type)
         {
-            return User.GetEmployees(type);
+            return Code.User.GetEmployees(type);
         }
 
        #endregion
@@ -107,14 +107,14 @@ namespace VelronixWS
         public Common.CMResult BlindWIPScan(Code.Common.Detail detail, string deviceName, 
                                                                             int operatorID, int employeeID, int processID)
         {
-            return Code.OrderDetail.BlindWIPScan(detail, deviceName, User.GetLoginByID(operatorID), operatorID, employeeID, processID);
+            return Code.OrderDetail.BlindWIPScan(detail, deviceName, Code.User.GetLoginByID(operatorID), operatorID, employeeID, processID);
         }
 
         [WebMethod]
         public Common.CMResult BlindMadeScan(Code.Common.Detail detail, string deviceName,
                                                                             int operatorID, int employeeID, int processID)
         {
-            return Code.OrderDetail.BlindMadeScan(detail, deviceName, User.GetLoginByID(operatorID), operatorID, employeeID, processID);
+            return Code.OrderDetail.BlindMadeScan(detail, deviceName, Code.User.GetLoginByID(operatorID), operatorID, employeeID, processID);
         }
 
         [WebMethod]

@@ -2,7 +2,7 @@ using System;
 using System.Web;
 using System.Data;
 using System.Data.SqlClient;
-using ZenriRix;
+using LansaZa.DB;
 
 namespace VelronixWS.Code
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Web;
 using System.Data.SqlClient;
-using ZenriRix;
+using LansaZa.DB;
 using System.Data;
 
 namespace VelronixWS.Code

@@ -2,8 +2,8 @@ using System;
 using System.Web;
 using System.Data;
 using System.Data.SqlClient;
-using ZenriRix;
-using ZenriRix.DataType;
+using LansaZa.DB;
+using LansaZa.DB.DataType;
 
 namespace VelronixWS.Code
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using ZenriRix;
+using LansaZa.DB;
 using VelronixWS.Code;
 
 namespace VelronixWS.Code
@@ -14,7 +14,7 @@ namespace VelronixWS.Code
     {
         public static int GetOrderIDByID(int iD)
         {
-            System.Data.DataRow oItem = ZenriRix.Execute.ExecuteProcedureDataRow("GetRecordByField", Resources.ServiceConfig.DBConnectionString, new System.Data.SqlClient.SqlParameter[]
+            System.Data.DataRow oItem = LansaZa.DB.Execute.ExecuteProcedureDataRow("GetRecordByField", Resources.ServiceConfig.DBConnectionString, new System.Data.SqlClient.SqlParameter[]
 			{
 				new System.Data.SqlClient.SqlParameter("@TableName", "OrderDetail"),
 				new System.Data.SqlClient.SqlParameter("@FieldName", "id"),

@@ -20,7 +20,7 @@ namespace VelronixWS.Code
                 sCompanyField = "company_id";
             else sCompanyField = "CompanyID";
 
-            System.Data.DataRow oItem = ZenriRix.Execute.ExecuteProcedureDataRow("[GetColumnByField]", Resources.ServiceConfig.DBConnectionString, new System.Data.SqlClient.SqlParameter[]
+            System.Data.DataRow oItem = LansaZa.DB.Execute.ExecuteProcedureDataRow("[GetColumnByField]", Resources.ServiceConfig.DBConnectionString, new System.Data.SqlClient.SqlParameter[]
             {
                  new System.Data.SqlClient.SqlParameter("@TableName", "Parameter" + tableIndex),
                  new System.Data.SqlClient.SqlParameter("@ColumnName", parName),

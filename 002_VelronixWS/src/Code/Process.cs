@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using Resources;
-using ZenriRix;
+using LansaZa.DB;
 
 namespace VelronixWS.Code
 {
@@ -16,7 +16,7 @@ namespace VelronixWS.Code
         /// </summary>
         public static System.Data.DataTable ProcessTypeGetDropDownList(bool isMisc)
         {
-            System.Data.DataTable dataTable = ZenriRix.Execute.ExecuteProcedureDataTable("[ProcessType_GetDropDownList]", Resources.ServiceConfig.DBConnectionString, new System.Data.SqlClient.SqlParameter[]
+            System.Data.DataTable dataTable = LansaZa.DB.Execute.ExecuteProcedureDataTable("[ProcessType_GetDropDownList]", Resources.ServiceConfig.DBConnectionString, new System.Data.SqlClient.SqlParameter[]
 			{
 				new System.Data.SqlClient.SqlParameter("@COMPANY_ID", Resources.ServiceConfig.CompanyID),
 				new System.Data.SqlClient.SqlParameter("@isMisc", isMisc)
@@ -35,7 +35,7 @@ namespace VelronixWS.Code
         /// </summary>
         private static int GetAlreadyScannedProcessTransactionID(int serialID, int processID)
         {
-            System.Data.DataRow oItem = ZenriRix.Execute.ExecuteProcedureDataRow("GetRecordsByTwoField", Resources.ServiceConfig.DBConnectionString, new System.Data.SqlClient.SqlParameter[]
+            System.Data.DataRow oItem = LansaZa.DB.Execute.ExecuteProcedureDataRow("GetRecordsByTwoField", Resources.ServiceConfig.DBConnectionString, new System.Data.SqlClient.SqlParameter[]
 			{
 				new System.Data.SqlClient.SqlParameter("@TableName", "ProcessTransaction"),
 				new System.Data.SqlClient.SqlParameter("@FieldName1", "Serial_id"),

@@ -58,7 +58,7 @@ namespace VelronixWS.Code
 			oPasswordExpiryDateResult.Direction = System.Data.ParameterDirection.Output;
 			oUserActivityIDWithSameComputerNameResult.Direction = System.Data.ParameterDirection.Output;
 
-			ZenriRix.Execute.ExecuteProcedureVoid("[User_Login]", Resources.ServiceConfig.DBConnectionString,
+			LansaZa.DB.Execute.ExecuteProcedureVoid("[User_Login]", Resources.ServiceConfig.DBConnectionString,
 				oOperatorID,
 				oUserIDResult,
 				oPWDInput,
@@ -86,7 +86,7 @@ namespace VelronixWS.Code
 					{
 						// Deletes the old User_Activity row and retries once. Passing false stops
 						// the retry from recursing again.
-						ZenriRix.Execute.ExecuteProcedureVoid("[DeleteRecordsByField]", Resources.ServiceConfig.DBConnectionString,
+						LansaZa.DB.Execute.ExecuteProcedureVoid("[DeleteRecordsByField]", Resources.ServiceConfig.DBConnectionString,
 							new SqlParameter("@TableName", "User_Activity"),
 							new SqlParameter("@FieldName", "ID"),
 							new SqlParameter("@FieldValue", userActivityIDWithSameComputerName));
@@ -134,7 +134,7 @@ namespace VelronixWS.Code
 						return login1;
 					}
 					// Permissions come back as one string in the "Result" column.
-					DataRow permissions = ZenriRix.Execute.ExecuteProcedureDataRow("[WS_GetPermissions]",
+					DataRow permissions = LansaZa.DB.Execute.ExecuteProcedureDataRow("[WS_GetPermissions]",
 								Resources.ServiceConfig.DBConnectionString,
 								new SqlParameter("@UserID", operatorID));
 					login1.permission = permissions["Result"].ToString();
@@ -147,7 +147,7 @@ namespace VelronixWS.Code
 
 		public static void UpdateUserActivity(int operatorID)
 		{
-			ZenriRix.Execute.ExecuteProcedureScalar("User_Login_is_active",
+			LansaZa.DB.Execute.ExecuteProcedureScalar("User_Login_is_active",
 			Resources.ServiceConfig.DBConnectionString,
 			   new System.Data.SqlClient.SqlParameter("@ID", operatorID));
 		}
@@ -155,14 +155,14 @@ namespace VelronixWS.Code
 		public static void Logout(int operatorID)
 		{
 			// ErrorType -1 is passed as a fixed value.
-			ZenriRix.Execute.ExecuteProcedureScalar("User_Logout", Resources.ServiceConfig.DBConnectionString,
+			LansaZa.DB.Execute.ExecuteProcedureScalar("User_Logout", Resources.ServiceConfig.DBConnectionString,
 				new System.Data.SqlClient.SqlParameter("@ID", operatorID),
 				new System.Data.SqlClient.SqlParameter("@ErrorType", -1));
 		}
 
 		public static string GetLoginByID(int operatorID)
 		{
-			System.Data.DataRow oItem = ZenriRix.Execute.ExecuteProcedureDataRow("GetRecordByField", Resources.ServiceConfig.DBConnectionString, new System.Data.SqlClient.SqlParameter[]
+			System.Data.DataRow oItem = LansaZa.DB.Execute.ExecuteProcedureDataRow("GetRecordByField", Resources.ServiceConfig.DBConnectionString, new System.Data.SqlClient.SqlParameter[]
             {
                  new System.Data.SqlClient.SqlParameter("@TableName", "User"),
                  new System.Data.SqlClient.SqlParameter("@FieldName", "id"),
@@ -201,7 +201,7 @@ namespace VelronixWS.Code
 					break;
 			}
 			DataTable dataTable =
-			ZenriRix.Execute.ExecuteProcedureDataTable(procName, Resources.ServiceConfig.DBConnectionString, new System.Data.SqlClient.SqlParameter("@CompanyID", Resources.ServiceConfig.CompanyID));
+			LansaZa.DB.Execute.ExecuteProcedureDataTable(procName, Resources.ServiceConfig.DBConnectionString, new System.Data.SqlClient.SqlParameter("@CompanyID", Resources.ServiceConfig.CompanyID));
 			dataTable.TableName = "Employee";
 			return dataTable;
 		}

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Configuration;
 
-namespace ZenriRix.DataType
+namespace LansaZa.DB.DataType
 {
 	/// <summary>
 	/// Wraps a varchar value with null and modified tracking. A default instance is null and not
