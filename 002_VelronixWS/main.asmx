@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="src/main.asmx.cs" Class="VelronixWS.main" %>
