@@ -54,7 +54,7 @@ BEGIN
   DECLARE expiry DATETIME;
   DECLARE session_id INT;
   DECLARE session_computer VARCHAR(100);
-  SET ID = 0, ErrorType = 0, PasswordExpiryDate = NULL, UserActivityIDWithSameComputerName = NULL;
+  SET ID = 0, ErrorType = 0, PasswordExpiryDate = NULL, UserActivityIDWithSameComputerName = 0;
   SELECT u.[id], u.[IsDisabled], u.[PasswordExpiryDate] INTO found_id, disabled, expiry FROM [User] u
     WHERE u.[login] = LOGIN AND u.[pwd] = PWD AND u.[company_id] = COMPANY LIMIT 1;
   IF found_id IS NOT NULL THEN
@@ -187,11 +187,11 @@ BEGIN
     SELECT o.[order_id] INTO order_no FROM [Order] o WHERE o.[ID] = ID;
     IF SerialDetailID > 0 THEN
       SELECT s.[IsWIP] INTO was_wip FROM [SerialDetail] s WHERE s.[ID] = SerialDetailID;
-      UPDATE [SerialDetail] SET [IsWIP] = 1 WHERE [ID] = SerialDetailID;
+      UPDATE [SerialDetail] s SET s.[IsWIP] = 1 WHERE s.[ID] = SerialDetailID;
     ELSE
       SELECT d.[IsWIP] INTO was_wip FROM [OrderDetail] d WHERE d.[id] = OrderDetailID;
     END IF;
-    UPDATE [OrderDetail] SET [IsWIP] = 1 WHERE [id] = OrderDetailID;
+    UPDATE [OrderDetail] d SET d.[IsWIP] = 1 WHERE d.[id] = OrderDetailID;
     INSERT INTO [ProcessTransaction] ([Date], [Operator_id], [ProcessType_id], [EmployeeID], [Order_id], [OrderDetail_id],
       [Serial_id], [ComputerName], [LoginName])
       VALUES (NOW(), OperatorID, NULLIF(ProcessID, 0), EmployeeID, ID, OrderDetailID, NULLIF(SerialDetailID, 0), CompName, LoginName);
@@ -223,14 +223,14 @@ BEGIN
     SET ReturnCode = -1, ReturnMessage = CONCAT(ScannedItem(OrderDetailID, SerialDetailID), ' is already made');
   ELSE
     IF SerialDetailID > 0 THEN
-      UPDATE [SerialDetail] SET [IsMade] = 1 WHERE [ID] = SerialDetailID;
+      UPDATE [SerialDetail] s SET s.[IsMade] = 1 WHERE s.[ID] = SerialDetailID;
       UPDATE [OrderDetail] d SET d.[IsMade] = 1 WHERE d.[id] = OrderDetailID
         AND NOT EXISTS (SELECT 1 FROM [SerialDetail] s WHERE s.[OrderDetail_id] = OrderDetailID AND s.[IsMade] = 0);
     ELSE
-      UPDATE [OrderDetail] SET [IsMade] = 1 WHERE [id] = OrderDetailID;
+      UPDATE [OrderDetail] d SET d.[IsMade] = 1 WHERE d.[id] = OrderDetailID;
     END IF;
     SET status = IF(EXISTS (SELECT 1 FROM [OrderDetail] d WHERE d.[order_id] = ID AND d.[IsMade] = 0), 21, 2);
-    UPDATE [Order] SET [status_code] = status WHERE [ID] = ID;
+    UPDATE [Order] o SET o.[status_code] = status WHERE o.[ID] = ID;
     SELECT o.[order_id] INTO order_no FROM [Order] o WHERE o.[ID] = ID;
     INSERT INTO [ProcessTransaction] ([Date], [Operator_id], [ProcessType_id], [EmployeeID], [Order_id], [OrderDetail_id],
       [Serial_id], [ComputerName], [LoginName])
@@ -318,7 +318,7 @@ CREATE PROCEDURE PickingListValidateBatch(IN FabricCode VARCHAR(50), IN BatchNo 
   SELECT COALESCE((SELECT b.[ID] FROM [BoxBlindBatch] b WHERE b.[FabricCode] = FabricCode AND b.[BatchNo] = BatchNo
     AND b.[CompanyID] = CompanyID LIMIT 1), 0) AS ID //
 
-CREATE PROCEDURE getTest(IN intVar INT, IN floatVar FLOAT, IN decimalVar DECIMAL(18,4), IN bitVar TINYINT(1),
+CREATE PROCEDURE getTest(IN intVar INT, IN floatVar DOUBLE, IN decimalVar DECIMAL(18,4), IN bitVar TINYINT(1),
   IN nvarcharVar VARCHAR(4000), IN datetimeVar DATETIME)
   SELECT intVar AS intVar, floatVar AS floatVar, decimalVar AS decimalVar, bitVar AS bitVar, nvarcharVar AS nvarcharVar,
     datetimeVar AS datetimeVar //
