@@ -22,7 +22,7 @@ namespace ZalvaTra
         public void PlaySound(string fileName)
         {
             // The sound files are looked for in the folder of the executing assembly.
-            string dir = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string dir = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             string filePath = System.IO.Path.Combine(dir, fileName);
 			audioController.PlayWaveFile(filePath);
 		}

@@ -17,7 +17,7 @@ namespace ZalvaTra
         /// </summary>
         public static void Load()
         {
-            string strExeFileName = Assembly.GetExecutingAssembly().GetName().CodeBase;
+            string strExeFileName = Assembly.GetExecutingAssembly().Location;
             string strWorkPath = Path.GetDirectoryName(strExeFileName);
             string strXmlFileName = Path.Combine(strWorkPath, "App.config");
             // On first run the config is created from BaseApp.config; Copy throws if that template

@@ -203,9 +203,8 @@ namespace ZalvaTra
             {
                 if (cmbH3.SelectedIndex == -1)
                 {
-                    // The batch is checked against cmbH1.Text, the displayed text of the
-                    // picking-list item.
-                    result = WebService.CheckBatchNo(cmbH1.Text, barcode);
+                    // The batch is checked against the picking-list item's ID, its fabric code.
+                    result = WebService.CheckBatchNo((cmbH1.SelectedItem as ListItem).ID, barcode);
                     textBox.Text = result.message;
                     if (result.code > 0)
                     {
