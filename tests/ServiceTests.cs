@@ -230,7 +230,7 @@ namespace Back.Tests
             CMResult fabric = ws.GetFabricCodeForBoxBlindOption(Item(1001, 0));
             Assert.Equal(1, fabric.code);
             Assert.Equal("FAB1", fabric.id);
-            Assert.Equal(-1, ws.GetFabricCodeForBoxBlindOption(Item(1002, 0)).code);
+            Assert.Equal(-1, ws.GetFabricCodeForBoxBlindOption(Item(1003, 0)).code);
             CMResult box = ws.BoxBlindBarcodeScan("B100");
             Assert.Equal("FAB1", box.id);
             Assert.Equal(-1, ws.BoxBlindBarcodeScan("B999").code);
