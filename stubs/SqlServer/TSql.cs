@@ -74,14 +74,22 @@ namespace SqlServerStandIn
             int condEnd = ScopeEnd(sql, m.Index + m.Length);
             string cond = sql.Substring(m.Index + m.Length, condEnd - m.Index - m.Length);
             string rest = sql.Substring(condEnd + 1);
-            int elsePos = TopLevel(rest, @"\belse\b");
-            string then = elsePos < 0 ? rest : rest.Substring(0, elsePos);
-            string otherwise = elsePos < 0 ? "" : " ELSE " + rest.Substring(elsePos + 4).Trim().TrimEnd(';') + ";";
+            int elsePos = Scan(rest, 0, delegate (int i) { return Regex.IsMatch(rest.Substring(i), @"^else\b", I); });
+            bool hasElse = Regex.IsMatch(rest.Substring(elsePos), @"^else\b", I);
+            string then = rest.Substring(0, elsePos);
+            string otherwise = hasElse ? " ELSE " + rest.Substring(elsePos + 4).Trim().TrimEnd(';') + ";" : "";
             return "BEGIN NOT ATOMIC IF NOT EXISTS (" + cond + ") THEN " + then.Trim().TrimEnd(';') + ";" + otherwise + " END IF; END";
         }
 
         // Where the scope that starts at 'from' closes: the ')' that leaves it, a ';' or the end.
         static int ScopeEnd(string sql, int from)
+        {
+            return Scan(sql, from, delegate (int i) { return sql[i] == ';'; });
+        }
+
+        // The first place from 'from', outside brackets and quotes and at the scope's own depth, where
+        // 'stop' holds, or the ')' that leaves the scope, or the end.
+        static int Scan(string sql, int from, Func<int, bool> stop)
         {
             int depth = 0;
             for (int i = from; i < sql.Length; i++)
@@ -97,29 +105,10 @@ namespace SqlServerStandIn
                         return i;
                     depth--;
                 }
-                else if (c == ';' && depth == 0)
+                else if (depth == 0 && stop(i))
                     return i;
             }
             return sql.Length;
-        }
-
-        // The first place outside brackets and quotes where the pattern matches, or -1.
-        static int TopLevel(string sql, string pattern)
-        {
-            int depth = 0;
-            for (int i = 0; i < sql.Length; i++)
-            {
-                char c = sql[i];
-                if (c == '\'' || c == '[')
-                    i = SkipQuoted(sql, i);
-                else if (c == '(')
-                    depth++;
-                else if (c == ')')
-                    depth--;
-                else if (depth == 0 && Regex.Match(sql.Substring(i), "^" + pattern, I).Success)
-                    return i;
-            }
-            return -1;
         }
 
         static int SkipQuoted(string sql, int start)

@@ -218,7 +218,7 @@ namespace SqlServerStandIn
                 List<ResultSet> results = Query(statement.Sql, null, out affected);
                 if (statement.Convert != null)
                     foreach (ResultSet r in results)
-                        Convert(r, 0, statement.Convert);
+                        ConvertColumn(r, 0, statement.Convert);
                 WriteResults(w, results, 0xFD);
                 if (results.Count == 0)
                     Done(w, 0xFD, 0x11, 0xC3, Math.Max(affected, 0));
@@ -377,12 +377,11 @@ namespace SqlServerStandIn
         List<ResultSet> Call(string procedure, List<Param> ps, out Dictionary<string, object> outputs)
         {
             long affected;
-            List<MySqlParameter> lookup = new List<MySqlParameter> { new MySqlParameter("@name", procedure) };
-            List<ResultSet> declared = Query("SELECT [PARAMETER_MODE], [PARAMETER_NAME] FROM information_schema.PARAMETERS" +
-                " WHERE [SPECIFIC_SCHEMA] = DATABASE() AND [SPECIFIC_NAME] = @name AND [ROUTINE_TYPE] = 'PROCEDURE' ORDER BY [ORDINAL_POSITION]", lookup, out affected);
-            List<ResultSet> exists = Query("SELECT 1 FROM information_schema.ROUTINES WHERE [ROUTINE_SCHEMA] = DATABASE() AND [ROUTINE_NAME] = @name",
-                new List<MySqlParameter> { new MySqlParameter("@name", procedure) }, out affected);
-            if (exists[0].Rows.Count == 0)
+            List<ResultSet> declared = Query("SELECT p.[PARAMETER_MODE], p.[PARAMETER_NAME] FROM information_schema.ROUTINES r" +
+                " LEFT JOIN information_schema.PARAMETERS p ON p.[SPECIFIC_SCHEMA] = r.[ROUTINE_SCHEMA] AND p.[SPECIFIC_NAME] = r.[ROUTINE_NAME]" +
+                " AND p.[ORDINAL_POSITION] > 0 WHERE r.[ROUTINE_SCHEMA] = DATABASE() AND r.[ROUTINE_NAME] = @name AND r.[ROUTINE_TYPE] = 'PROCEDURE'" +
+                " ORDER BY p.[ORDINAL_POSITION]", new List<MySqlParameter> { new MySqlParameter("@name", procedure) }, out affected);
+            if (declared[0].Rows.Count == 0)
                 throw new InvalidOperationException("Could not find stored procedure '" + procedure + "'.");
 
             StringBuilder set = new StringBuilder(), call = new StringBuilder(), select = new StringBuilder();
@@ -391,6 +390,8 @@ namespace SqlServerStandIn
             int n = 0;
             foreach (object[] row in declared[0].Rows)
             {
+                if (row[0] == null)
+                    continue;
                 string mode = System.Convert.ToString(row[0]), name = System.Convert.ToString(row[1]);
                 object value = null;
                 foreach (Param p in ps)
@@ -448,7 +449,7 @@ namespace SqlServerStandIn
         }
 
         // T-SQL CONVERT(type, ...) applied to a result column.
-        static void Convert(ResultSet rs, int column, string type)
+        static void ConvertColumn(ResultSet rs, int column, string type)
         {
             switch (type)
             {
