@@ -21,7 +21,8 @@ namespace SqlServerStandIn
 
         public TdsType(byte token, int maxLen) { Token = token; MaxLen = maxLen; }
 
-        public bool Plp { get { return IsChars || Token == 0xA5 || Token == 0xAD; } }
+        // Types with a two-byte length; PLP chunks instead when MaxLen is 0xFFFF.
+        public bool Variable { get { return IsChars || Token == 0xA5 || Token == 0xAD; } }
         public bool IsChars { get { return Token == 0xE7 || Token == 0xEF || Token == 0xA7 || Token == 0xAF; } }
         public bool Unicode { get { return Token == 0xE7 || Token == 0xEF || Token == 0x63; } }
 
@@ -233,9 +234,7 @@ namespace SqlServerStandIn
             int nameLength = r.ReadUInt16();
             if (nameLength == 0xFFFF)
                 throw new NotSupportedException("RPC by procedure id " + r.ReadUInt16());
-            string procedure = new string(r.ReadChars(nameLength)).Replace("[", "").Replace("]", "");
-            if (procedure.StartsWith("dbo.", StringComparison.OrdinalIgnoreCase))
-                procedure = procedure.Substring(4);
+            string procedure = new string(r.ReadChars(nameLength));
             r.ReadUInt16();
             List<Param> ps = new List<Param>();
             while (r.BaseStream.Position < r.BaseStream.Length)
@@ -289,7 +288,7 @@ namespace SqlServerStandIn
             foreach (KeyValuePair<string, object> a in TSql.Arguments(args))
                 inner.Add(new Param { Name = a.Key, Value = a.Value });
             Dictionary<string, object> ignored;
-            List<ResultSet> results = Call(name.Replace("[", "").Replace("]", ""), inner, out ignored);
+            List<ResultSet> results = Call(name, inner, out ignored);
             outputs = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
             outputs["RowsCount"] = results.Count > 0 ? results[0].Rows.Count : 0;
             return new List<ResultSet>();
@@ -376,6 +375,9 @@ namespace SqlServerStandIn
         // one is NULL), and OUT and INOUT parameters come back through session variables.
         List<ResultSet> Call(string procedure, List<Param> ps, out Dictionary<string, object> outputs)
         {
+            procedure = procedure.Replace("[", "").Replace("]", "");
+            if (procedure.StartsWith("dbo.", StringComparison.OrdinalIgnoreCase))
+                procedure = procedure.Substring(4);
             long affected;
             List<ResultSet> declared = Query("SELECT p.[PARAMETER_MODE], p.[PARAMETER_NAME] FROM information_schema.ROUTINES r" +
                 " LEFT JOIN information_schema.PARAMETERS p ON p.[SPECIFIC_SCHEMA] = r.[ROUTINE_SCHEMA] AND p.[SPECIFIC_NAME] = r.[ROUTINE_NAME]" +
@@ -540,7 +542,7 @@ namespace SqlServerStandIn
                 int length = r.ReadInt32();
                 data = length < 0 ? null : r.ReadBytes(length);
             }
-            else if ((t.Plp || t.IsChars) && t.MaxLen == 0xFFFF)
+            else if (t.Variable && t.MaxLen == 0xFFFF)
             {
                 ulong total = r.ReadUInt64();
                 if (total == ulong.MaxValue)
@@ -550,7 +552,7 @@ namespace SqlServerStandIn
                     plp.Write(r.ReadBytes((int)chunk), 0, (int)chunk);
                 data = plp.ToArray();
             }
-            else if (t.Plp || t.IsChars)
+            else if (t.Variable)
             {
                 int length = r.ReadUInt16();
                 data = length == 0xFFFF ? null : r.ReadBytes(length);
@@ -602,7 +604,7 @@ namespace SqlServerStandIn
             {
                 w.Write((ushort)t.MaxLen); w.Write(Collation);
             }
-            else if (t.Plp)
+            else if (t.Variable)
                 w.Write((ushort)t.MaxLen);
             else
                 w.Write((byte)t.MaxLen);
@@ -613,7 +615,7 @@ namespace SqlServerStandIn
             if (v is DBNull)
                 v = null;
             CultureInfo inv = CultureInfo.InvariantCulture;
-            if (t.IsChars || t.Plp)
+            if (t.Variable)
             {
                 byte[] data = null;
                 if (v is byte[] && t.IsChars)
