@@ -122,14 +122,18 @@ namespace Back.Tests
             parameters form = new parameters();
             Call(form, "parameters_Load");
             Assert.Equal(ServiceTests.Url, Get<TextBox>(form, "txtURL").Text);
-            Get<TextBox>(form, "txtURL").Text = "127.0.0.1:8090";
+            Get<TextBox>(form, "txtURL").Text = "127.0.0.1:8090/";
             Get<CheckBox>(form, "cbTriggerSoftAlways").Checked = true;
             Call(form, "btBack_Click");
             Assert.Equal(ServiceTests.Url, config.WSUrl);
             Call(form, "btSave_Click");
-            Assert.Equal("127.0.0.1:8090", config.WSUrl);
+            Assert.Equal("127.0.0.1:8090/", config.WSUrl);
             Assert.True(config.triggerSoftAlways);
-            Assert.Contains("<add key=\"WebServiceURL\" value=\"127.0.0.1:8090\" />", File.ReadAllText(DeviceConfig));
+            Assert.Contains("<add key=\"WebServiceURL\" value=\"127.0.0.1:8090/\" />", File.ReadAllText(DeviceConfig));
+            // The next start builds the proxy's address from the saved, scheme-less one.
+            typeof(WebService).TypeInitializer.Invoke(null, null);
+            Assert.Equal(ServiceTests.Url, WebService.velronixWS.Url);
+            Assert.True(WebService.checkConnectToWS());
         }
 
         [Fact]
@@ -298,9 +302,14 @@ namespace Back.Tests
             Get<TextBox>(login, "txtLogin").Text = "op";
             Get<TextBox>(login, "txtPass").Text = "pass";
             Call(login, "btLogin_Click");
-            Call(config.main, "btQCBlindScan_Click");
+            Call(config.main, "btBlindProcessScan_Click");
             frmMain main = config.main;
             Form scan = config.scan;
+            Call(scan, "btPickListValidation_Click");
+            Call(config.scan, "btBack_Click");
+            Assert.Same(scan, config.scan);
+            Call(scan, "btPickListValidation_Click");
+            Form pickList = config.scan;
             main.Close();
             login.Close();
             Assert.True(main.Visible && login.Visible);
@@ -314,7 +323,7 @@ namespace Back.Tests
             Assert.Null(config.main);
             Assert.Null(config.scan);
             Assert.False(main.Visible);
-            Assert.False(scan.Visible);
+            Assert.False(scan.Visible || pickList.Visible);
             Assert.False(Get<Timer>(login, "timer").Enabled);
         }
 

@@ -157,7 +157,9 @@ namespace Back.Tests
             Assert.Equal(DetailType.dtMixed, mixed.detail.detailType);
             Assert.Equal(1003, mixed.detail.detailD);
             Assert.Equal(1002, mixed.detail.detaiFromSerialID);
-            Assert.Equal(DetailType.dtSerialDetail, ws.BarcodeValidate("1003", true).detail.detailType);
+            Barcode serialOnly = ws.BarcodeValidate("1003", true);
+            Assert.Equal(DetailType.dtSerialDetail, serialOnly.detail.detailType);
+            Assert.Equal(1002, serialOnly.detail.detailD);
 
             Assert.Equal(BarcodeType.Incorrect, ws.BarcodeValidate("9999", false).type);
             Assert.Equal("There is no such ID <9999>", ws.BarcodeValidate("9999", false).message);

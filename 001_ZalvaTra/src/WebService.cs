@@ -27,15 +27,17 @@ namespace ZalvaTra
                 return;
             // Trailing slashes are trimmed so the service name is appended with exactly one
             // separator, e.g. "host/app/" becomes "host/app/" + WS_NAME without a double slash.
-            velronixWS.Url = GlobalInstance.config.WSUrl.TrimEnd(new char[] { '/' });
+            // Built in a local string: the proxy's Url setter parses each value it is given as a URI.
+            string url = GlobalInstance.config.WSUrl.TrimEnd(new char[] { '/' });
             // The check is a plain substring match, so an address that already names the service
             // anywhere is left as is.
-            if(velronixWS.Url.IndexOf(Constants.WS_NAME) == -1)
-                velronixWS.Url = velronixWS.Url + '/' + Constants.WS_NAME;
+            if(url.IndexOf(Constants.WS_NAME) == -1)
+                url = url + '/' + Constants.WS_NAME;
 
-            if(velronixWS.Url.IndexOf("http://", StringComparison.OrdinalIgnoreCase) == -1
-                && velronixWS.Url.IndexOf("https://", StringComparison.OrdinalIgnoreCase) == -1)
-                velronixWS.Url = "http://" + velronixWS.Url;
+            if(url.IndexOf("http://", StringComparison.OrdinalIgnoreCase) == -1
+                && url.IndexOf("https://", StringComparison.OrdinalIgnoreCase) == -1)
+                url = "http://" + url;
+            velronixWS.Url = url;
 
         }
 

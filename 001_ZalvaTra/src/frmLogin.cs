@@ -121,16 +121,17 @@ namespace ZalvaTra
         private void timer_Tick(object sender, EventArgs e)
         {
             bool isLoginExists = WebService.UpdateUserActivity();
-            // The timer is stopped first so no later tick repeats the teardown. The scan form is
-            // closed before the main form.
+            // The timer is stopped first so no later tick repeats the teardown. The scan forms are
+            // closed before the main form; a closing pick-list form hands back the one under it.
             if (!isLoginExists)
             {
                 timer.Enabled = false;
                 GlobalInstance.config.isAuturized = false;
-                if (GlobalInstance.config.scan != null)
+                while (GlobalInstance.config.scan != null)
                 {
-                    GlobalInstance.config.scan.Close();
+                    Form scan = GlobalInstance.config.scan;
                     GlobalInstance.config.scan = null;
+                    scan.Close();
                 }
                 if (GlobalInstance.config.main != null)
                 {

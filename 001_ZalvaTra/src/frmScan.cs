@@ -528,13 +528,16 @@ namespace ZalvaTra
         private void frmScan_Closed(object sender, EventArgs e)
         {
             // The scanner and its notify handler are shared globals. Closing releases them and
-            // hands the scanner back to the form that opened this one, if any.
+            // hands the scanner and config.scan back to the form that opened this one, if any.
             GlobalInstance.config.scanAPI.StopScan();
             GlobalInstance.config.statusBar = null;
             GlobalInstance.config.scanAPI.DetachScanNotify(GlobalInstance.config.scanNotifyHandler);
             GlobalInstance.config.scanNotifyHandler = null;
             if (Sender != null)
+            {
                 Sender.InitScanner();
+                GlobalInstance.config.scan = Sender;
+            }
         }
 
         private void btPickListValidation_Click(object sender, EventArgs e)

@@ -208,7 +208,7 @@ namespace VelronixWS.Code
                     {
                         barCode.type = BarcodeType.Detail;
                         barCode.detail.detailType = DetailType.dtSerialDetail;
-                        barCode.detail.detailD = Convert.ToInt32(paramReturnOrderDetailID.Value);
+                        barCode.detail.detailD = Convert.ToInt32(paramReturnDetailIDFromSerial.Value);
                         barCode.detail.seriallD = Convert.ToInt32(paramReturnSerialDetailID.Value);
                         barCode.message = "Serial ID ID: " + barCode.detail.seriallD.ToString() + " is selected.";
                         return barCode;           
