@@ -94,6 +94,9 @@ namespace Back.Tests
             Assert.True(started.isBarcodeInitiated);
             Assert.NotNull(started.scanAPI.Barcode2);
             started.playOK();
+            started.scanAPI.Barcode2.Dispose();
+            started.scanAPI.StartScan();
+            Assert.Equal("StartScan\nInvalidRequest\nScanner is disposed", dialogs.Shown[0]);
             started.Dispose();
         }
 
@@ -165,6 +168,7 @@ namespace Back.Tests
             Assert.Equal(new[] { "Please enter Login", "Please enter Password", "Please enter the correct Login and Password information" }, dialogs.Shown);
             Assert.Null(config.main);
 
+            Sql("UPDATE [Parameter5] SET [IsMandatoryPickListBatchNoScan] = NULL");
             Get<TextBox>(form, "txtPass").Text = "pass";
             Call(form, "btLogin_Click");
             Assert.True(config.isAuturized);
@@ -280,6 +284,13 @@ namespace Back.Tests
             Assert.StartsWith(ZalvaTra.Common.GetTextBoxValue("New process transaction has been created|nEmployee: Ann|nManager: Dee|nNo of Minutes: 15|n"), Shown(form));
             Assert.EndsWith("Please scan Employee Barcode", Shown(form));
             Assert.Equal(15.0, Execute.ExecuteQueryScalar("SELECT [ProcessTime] FROM [ProcessTransaction] WHERE [EmployeeID] = 1 AND [ManagerEmployeeID] = 4", ServiceTests.Database));
+
+            Sql("UPDATE [ProcessType] SET [NumberOfMinutes] = 0 WHERE [ID] = 4");
+            form = new frmScan(frmScan.ScanType.MiscScan);
+            form.Show();
+            foreach (string barcode in new[] { "E101", "E104", "P204", "P204" })
+                Scan(form, barcode);
+            Assert.Equal("Number of Minutes is not specified" + Environment.NewLine + "Please scan Process Barcode", Shown(form));
         }
 
         [Fact]

@@ -75,6 +75,7 @@ namespace Back.Tests
         [Fact]
         public void LoginHashesThePasswordWhenExpiryIsOn()
         {
+            Execute.ExecuteQueryVoid("UPDATE [Parameter2] SET [IsEnablePasswordExpiry] = NULL", Database);
             Assert.Equal(LoginResultCode.IncorrectData, ws.Login("hashed", "pass", "Dev1", false).code);
             Execute.ExecuteQueryVoid("UPDATE [Parameter2] SET [IsEnablePasswordExpiry] = 1", Database);
             Assert.Equal(LoginResultCode.OK, ws.Login("hashed", "pass", "Dev1", false).code);

@@ -44,16 +44,19 @@ namespace ZalvaTra
             {
                 MessageBox.Show("InitBarcode\nOperationFailure\n" + ex.Message + 
                     "\nResult = " + (Symbol.Barcode2.Results)ex.Result);
+                TermBarcode();
                 return false;
             }
             catch(Symbol.Barcode2.InvalidRequestException ex)
             {
                 MessageBox.Show("InitBarcode\nInvalidRequest\n" + ex.Message);
+                TermBarcode();
                 return false;
             }
             catch(Symbol.Barcode2.InvalidIndexerException ex)
             {
                 MessageBox.Show("InitBarcode\nInvalidIndexer\n" + ex.Message);
+                TermBarcode();
                 return false;
             }
             // Returns true only when the device was opened and configured with no exception.
@@ -119,16 +122,16 @@ namespace ZalvaTra
 					// Ten seconds: 10 × 1000 ms.
 					myBarcode2.Scan(10*1000);		// sent parameter is scan duration (in milliseconds) 
 				}
-				catch(Symbol.Exceptions.OperationFailureException ex)
+				catch(Symbol.Barcode2.OperationFailureException ex)
 				{
 					MessageBox.Show("StartScan\nOperationFailure\n" + ex.Message + 
-						"\nResult = " + (Symbol.Results)ex.Result);
+						"\nResult = " + (Symbol.Barcode2.Results)ex.Result);
 				}
-				catch(Symbol.Exceptions.InvalidRequestException ex)
+				catch(Symbol.Barcode2.InvalidRequestException ex)
 				{
 					MessageBox.Show("StartScan\nInvalidRequest\n" + ex.Message);
 				}
-				catch(Symbol.Exceptions.InvalidIndexerException ex)
+				catch(Symbol.Barcode2.InvalidIndexerException ex)
 				{
 					MessageBox.Show("StartScan\nInvalidIndexer\n" + ex.Message);
 				}

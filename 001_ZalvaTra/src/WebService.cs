@@ -141,7 +141,8 @@ namespace ZalvaTra
                 // the server login succeeded.
                 GlobalInstance.config.velronixParameter.isEnableSerialNoSFS = Convert.ToBoolean(velronixWS.GetParameter("IsEnableSerialNoSFS", string.Empty));
                 GlobalInstance.config.velronixParameter.isUseShopfloor = Convert.ToBoolean(velronixWS.GetParameter("is_use_shopfloor", string.Empty));
-                // Falls back to "3" when the server has no value for this key.
+                // "3" and "5" pick the tables Parameter3 and Parameter5; a NULL setting comes back
+                // as null and reads as 0 or false.
                 GlobalInstance.config.velronixParameter.UserActivityUpdateTime = Convert.ToInt32(velronixWS.GetParameter("UserActivityUpdateTime", "3"));
                 GlobalInstance.config.velronixParameter.IsMandatoryPickListBatchNoScan = Convert.ToBoolean(velronixWS.GetParameter("IsMandatoryPickListBatchNoScan", "5"));
                 GlobalInstance.config.login = login;
@@ -151,6 +152,7 @@ namespace ZalvaTra
             }
             catch (Exception ex)
             {
+                GlobalInstance.config.isAuturized = false;
                 GlobalInstance.config.playError();
                 MessageBox.Show(Constants.WS_NOT_AVAILABLE + '\n' + ex.Message + "\nLogin");
                 return false;
@@ -215,6 +217,10 @@ namespace ZalvaTra
             {
                 GlobalInstance.config.playError();
                 return false;
+            }
+            finally
+            {
+                Cursor.Current = Cursors.Default;
             }
         }
         /// <summary>

@@ -55,10 +55,10 @@ namespace ZalvaTra
                 if (!result)
                 {
                     // The service version is shown with its dots removed, so "1.2.3" prints as
-                    // 123; Convert.ToInt32 throws if anything but digits remains.
+                    // 123.
                     MessageBox.Show("Failed to load application. Incorrect version." + "\nApp. ver. " +
                         Convert.ToString(System.Reflection.Assembly.GetExecutingAssembly().GetName().Version) + "\nWS ver. " +
-                        Convert.ToInt32(WebService.GetVersionWS().Replace(".","")) + "\nMin WS ver. " +
+                        WebService.GetVersionWS().Replace(".","") + "\nMin WS ver. " +
                         Constants.MIN_WS_VER.ToString() + "\nDB ver. " +
                         WebService.GetVersionDB() + "\nMin DB ver. " +
                         Constants.MIN_DB_VER.ToString());

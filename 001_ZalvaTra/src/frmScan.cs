@@ -292,7 +292,7 @@ namespace ZalvaTra
                     // Setting SelectedValue to an id that is not in the list leaves the index at
                     // -1, so the same step is asked for again.
                     cmbH1.SelectedValue = _barcode.employeeID;
-                    textBox.Text = "Please scan Manager Barcode";
+                    textBox.Text = cmbH1.SelectedIndex == -1 ? "Please scan Employee Barcode" : "Please scan Manager Barcode";
                 }
             }
             else if (cmbH2.SelectedIndex == -1)
@@ -310,7 +310,7 @@ namespace ZalvaTra
                 else
                 {
                     cmbH2.SelectedValue = _barcode.employeeID;
-                    textBox.Text = "Please scan Process Barcode";
+                    textBox.Text = cmbH2.SelectedIndex == -1 ? "Please scan Manager Barcode" : "Please scan Process Barcode";
                 }
             }
             else if (cmbH3.SelectedIndex == -1)
@@ -332,6 +332,7 @@ namespace ZalvaTra
                     // stay selected.
                     if (!MiscScan())
                     {
+                        cmbH3.SelectedIndex = -1;
                         textBox.Text += Environment.NewLine + "Please scan Process Barcode";
                     }
                 }

@@ -44,7 +44,7 @@ END //
 
 -- Users and their sessions (User_Activity).
 -- ErrorType: 1 the login already has a session (UserActivityIDWithSameComputerName is its id when it
--- is from this computer), 2 the account is disabled; otherwise ID is the user, 0 when login and
+-- is from this computer, else NULL), 2 the account is disabled; otherwise ID is the user, 0 when login and
 -- password don't match, and a new session is opened.
 CREATE PROCEDURE User_Login(OUT ID INT, IN USER_ID INT, IN PWD VARCHAR(200), IN LOGIN VARCHAR(50), IN COMPANY INT,
   OUT ErrorType INT, OUT PasswordExpiryDate DATETIME, IN ComputerName VARCHAR(100), OUT UserActivityIDWithSameComputerName INT)
@@ -54,7 +54,7 @@ BEGIN
   DECLARE expiry DATETIME;
   DECLARE session_id INT;
   DECLARE session_computer VARCHAR(100);
-  SET ID = 0, ErrorType = 0, PasswordExpiryDate = NULL, UserActivityIDWithSameComputerName = 0;
+  SET ID = 0, ErrorType = 0, PasswordExpiryDate = NULL, UserActivityIDWithSameComputerName = NULL;
   SELECT u.[id], u.[IsDisabled], u.[PasswordExpiryDate] INTO found_id, disabled, expiry FROM [User] u
     WHERE u.[login] = LOGIN AND u.[pwd] = PWD AND u.[company_id] = COMPANY LIMIT 1;
   IF found_id IS NOT NULL THEN

@@ -6,11 +6,11 @@ CREATE TABLE [Parameter] ([ID] INT AUTO_INCREMENT PRIMARY KEY, [company_id] INT 
   [is_use_shopfloor] TINYINT(1) NOT NULL DEFAULT 1, [IsEnableSerialNoSFS] TINYINT(1) NOT NULL DEFAULT 1,
   [is_delivery_dockets] TINYINT(1) NOT NULL DEFAULT 0);
 CREATE TABLE [Parameter2] ([ID] INT AUTO_INCREMENT PRIMARY KEY, [CompanyID] INT NOT NULL,
-  [IsEnablePasswordExpiry] TINYINT(1) NOT NULL DEFAULT 0);
+  [IsEnablePasswordExpiry] TINYINT(1) DEFAULT 0);
 CREATE TABLE [Parameter3] ([ID] INT AUTO_INCREMENT PRIMARY KEY, [CompanyID] INT NOT NULL,
   [UserActivityUpdateTime] INT NOT NULL DEFAULT 3);
 CREATE TABLE [Parameter5] ([ID] INT AUTO_INCREMENT PRIMARY KEY, [CompanyID] INT NOT NULL,
-  [IsMandatoryPickListBatchNoScan] TINYINT(1) NOT NULL DEFAULT 0, [IsBoxBlindBatchNoValidation] TINYINT(1) NOT NULL DEFAULT 0);
+  [IsMandatoryPickListBatchNoScan] TINYINT(1) DEFAULT 0, [IsBoxBlindBatchNoValidation] TINYINT(1) NOT NULL DEFAULT 0);
 CREATE TABLE [User] ([id] INT AUTO_INCREMENT PRIMARY KEY, [login] VARCHAR(50) NOT NULL, [pwd] VARCHAR(200) NOT NULL,
   [company_id] INT NOT NULL, [IsDisabled] TINYINT(1) NOT NULL DEFAULT 0, [PasswordExpiryDate] DATETIME NULL,
   [permissions] CHAR(5) NOT NULL DEFAULT '00000');

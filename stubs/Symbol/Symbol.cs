@@ -1,4 +1,4 @@
-// Stand-in for the Symbol device SDK (Symbol.Barcode2, Symbol.Audio, Symbol.Exceptions, Symbol.Results),
+// Stand-in for the Symbol device SDK (Symbol.Barcode2, Symbol.Audio),
 // holding only the members the scanning client calls. The scanner reads one barcode a line from the
 // program's standard input and raises OnScan on the thread that started the scan while a Scan is
 // pending; the audio controller checks the wave file exists and writes its name to standard error.
@@ -7,7 +7,7 @@ using System.Collections.Concurrent;
 using System.IO;
 using System.Threading;
 
-namespace Symbol
+namespace Symbol.Barcode2
 {
     public enum Results
     {
@@ -17,10 +17,12 @@ namespace Symbol
         E_SCN_DEVICEFAILURE,
         E_SCN_READINCOMPATIBLE
     }
-}
 
-namespace Symbol.Exceptions
-{
+    public enum READER_TYPES { IMAGER, LASER }
+    public enum AIM_TYPE { AIM_TYPE_TRIGGER }
+    public enum TRIGGERMODES { HARD, SOFT }
+    public enum States { IDLE, READ, DISABLED }
+
     public class OperationFailureException : Exception
     {
         public int Result;
@@ -33,38 +35,6 @@ namespace Symbol.Exceptions
     }
 
     public class InvalidIndexerException : Exception
-    {
-        public InvalidIndexerException(string message) : base(message) { }
-    }
-}
-
-namespace Symbol.Barcode2
-{
-    public enum Results
-    {
-        SUCCESS = Symbol.Results.SUCCESS,
-        CANCELED = Symbol.Results.CANCELED,
-        E_SCN_READTIMEOUT = Symbol.Results.E_SCN_READTIMEOUT,
-        E_SCN_DEVICEFAILURE = Symbol.Results.E_SCN_DEVICEFAILURE,
-        E_SCN_READINCOMPATIBLE = Symbol.Results.E_SCN_READINCOMPATIBLE
-    }
-
-    public enum READER_TYPES { IMAGER, LASER }
-    public enum AIM_TYPE { AIM_TYPE_TRIGGER }
-    public enum TRIGGERMODES { HARD, SOFT }
-    public enum States { IDLE, READ, DISABLED }
-
-    public class OperationFailureException : Symbol.Exceptions.OperationFailureException
-    {
-        public OperationFailureException(string message, int result) : base(message, result) { }
-    }
-
-    public class InvalidRequestException : Symbol.Exceptions.InvalidRequestException
-    {
-        public InvalidRequestException(string message) : base(message) { }
-    }
-
-    public class InvalidIndexerException : Symbol.Exceptions.InvalidIndexerException
     {
         public InvalidIndexerException(string message) : base(message) { }
     }

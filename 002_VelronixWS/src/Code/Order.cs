@@ -81,7 +81,7 @@ namespace VelronixWS.Code
 
         public static int GetStatusCode(int orderID)
         {
-            SqlParameter paramStatusCode = new SqlParameter("@Status_code", DbType.Int32);
+            SqlParameter paramStatusCode = new SqlParameter("@Status_code", SqlDbType.Int);
             paramStatusCode.Direction = ParameterDirection.Output;
 
             Execute.ExecuteProcedureScalar("Order_GetStatusById", Resources.ServiceConfig.DBConnectionString,

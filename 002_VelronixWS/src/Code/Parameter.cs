@@ -28,9 +28,9 @@ namespace VelronixWS.Code
 		          new System.Data.SqlClient.SqlParameter("@FieldValue", Resources.ServiceConfig.CompanyID)
             });
 
-            // Returns the raw column value, which may be DBNull; callers pass it to
-            // Convert.ToBoolean.
-            return oItem[parName];
+            // A NULL column comes back as null, which Convert.ToBoolean reads as false and the
+            // web method can send.
+            return oItem.IsNull(parName) ? null : oItem[parName];
         }
 
     }

@@ -150,11 +150,10 @@ namespace VelronixWS.Code
 			object processName = Execute.ExecuteQueryDataRow("SELECT [description] FROM [ProcessType] WHERE [ID] = " + processID, Resources.ServiceConfig.DBConnectionString)["description"];
 
 
-			// The date goes in as ToShortDateString in quotes, so SQL Server reads it in the
-			// server's date format. numOfMinutes is formatted with the current culture, so a
-			// decimal comma would split the value.
-			string query = string.Format("INSERT INTO [ProcessTransaction] ([Date], [Operator_id], [ProcessType_id], [EmployeeID], [ProcessTime], [ManagerEmployeeID]) VALUES ({0}, {1}, {2}, {3}, {4}, {5})",
-				"'" + date.ToShortDateString() + "'",
+			// The date goes in as 'yyyyMMdd', which SQL Server reads the same in any date format,
+			// and numOfMinutes with a decimal point whatever the server's culture.
+			string query = string.Format(System.Globalization.CultureInfo.InvariantCulture, "INSERT INTO [ProcessTransaction] ([Date], [Operator_id], [ProcessType_id], [EmployeeID], [ProcessTime], [ManagerEmployeeID]) VALUES ({0}, {1}, {2}, {3}, {4}, {5})",
+				"'" + date.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'",
 				operatorID,
 				processID,
 				employeeID,

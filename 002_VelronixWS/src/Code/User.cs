@@ -71,9 +71,8 @@ namespace VelronixWS.Code
 
 			int operatorID = Convert.ToInt32(oOperatorID.Value);
 			int loginErrorType = Convert.ToInt32(oErrorTypeResult.Value);
-			// Convert.ToInt32 of DBNull gives 0, so a NULL output counts as no session and no
-			// error.
-			int userActivityIDWithSameComputerName = Convert.ToInt32(oUserActivityIDWithSameComputerNameResult.Value);
+			// A NULL output counts as no session from this computer.
+			int userActivityIDWithSameComputerName = oUserActivityIDWithSameComputerNameResult.Value == DBNull.Value ? 0 : Convert.ToInt32(oUserActivityIDWithSameComputerNameResult.Value);
 			LoginResult login1 = new LoginResult();
 			login1.code = LoginResultCode.UnknownError;
 			// Error type 1 means the login is already active. A session from the same computer can
