@@ -15,6 +15,11 @@ namespace Back.Tests
             public string name = null;
         }
 
+        public class Part : Item
+        {
+            public int part = 2;
+        }
+
         static DataTable Table(params object[] names)
         {
             DataTable dt = new DataTable("t");
@@ -29,8 +34,9 @@ namespace Back.Tests
         public void ObjectToXmlWritesPublicFields()
         {
             XmlNode node = Operations.ObjectToXML(new Item(), "Item", true);
-            Assert.Equal("<Item><Error><Code>0</Code><Description></Description></Error><DataRow><id>7</id><name IsNull=\"True\"></name></DataRow></Item>", node.OuterXml);
-            Assert.Equal("<Response IsNull=\"True\"><Error><Code>2</Code><Description></Description></Error><DataRow /></Response>", Operations.ObjectToXML(null, true).OuterXml);
+            Assert.Equal("<Item><Error><Code>0</Code><Description>Success</Description></Error><DataRow><id>7</id><name IsNull=\"True\"></name></DataRow></Item>", node.OuterXml);
+            Assert.Equal("<Response IsNull=\"True\"><Error><Code>2</Code><Description>Object is null</Description></Error><DataRow /></Response>", Operations.ObjectToXML(null, true).OuterXml);
+            Assert.Equal("<Part><Error><Code>0</Code><Description>Success</Description></Error><DataRow><part>2</part><id>7</id><name IsNull=\"True\"></name></DataRow></Part>", Operations.ObjectToXML(new Part(), "Part", true).OuterXml);
         }
 
         [Fact]
@@ -45,7 +51,10 @@ namespace Back.Tests
         {
             Assert.Equal("<Response><DataRow><id>1</id><name>a</name></DataRow><DataRow><id>2</id><name /></DataRow></Response>",
                 Operations.DataTableToXML(Table("a", DBNull.Value), false).OuterXml);
-            Assert.Equal("<R><Error><Code>1</Code><Description></Description></Error></R>", Operations.DataTableToXML(Table(), "R", true).OuterXml);
+            Assert.Equal("<R><Error><Code>1</Code><Description>Records is not found</Description></Error></R>", Operations.DataTableToXML(Table(), "R", true).OuterXml);
+            DataTable spaced = Table("a");
+            spaced.Columns["name"].ColumnName = "first name";
+            Assert.Equal("<Response><DataRow><id>1</id><first_x0020_name>a</first_x0020_name></DataRow></Response>", Operations.DataTableToXML(spaced, false).OuterXml);
         }
 
         [Fact]
@@ -74,7 +83,7 @@ namespace Back.Tests
         public void XmlToDataTableReadsRows()
         {
             string xml = Operations.DataTableToXML(Table("a", "b"), false).OuterXml;
-            DataTable dt = Operations.XmlToDataTable(xml);
+            DataTable dt = Operations.XmlToDataTable("<?xml version=\"1.0\"?>" + xml);
             Assert.Equal(2, dt.Rows.Count);
             Assert.Equal("b", dt.Rows[1]["name"]);
             Assert.Equal("2", dt.Rows[1]["id"]);
@@ -104,7 +113,7 @@ namespace Back.Tests
             Operations.AddErrorCodeBlock(ref doc, Operations.ErrorCode.DataIsNotFound, "none");
             Assert.Equal("<Response><Error><Code>3</Code><Description>none</Description></Error><DataRow /></Response>", doc.OuterXml);
             Assert.Equal("<Response><Error><Code>6</Code><Description>bad</Description></Error></Response>", Operations.ReturnCustomErrorBlock("bad").OuterXml);
-            Assert.Equal("<Response><Error><Code>8</Code><Description></Description></Error></Response>", Operations.ReturnErrorBlock(Operations.ErrorCode.UserIsNotLogged).OuterXml);
+            Assert.Equal("<Response><Error><Code>8</Code><Description>User Is Not Logged</Description></Error></Response>", Operations.ReturnErrorBlock(Operations.ErrorCode.UserIsNotLogged).OuterXml);
         }
 
         [Fact]

@@ -85,12 +85,9 @@ namespace LansaZa.Xml
 
 							if(arrayFields[i].MemberType == MemberTypes.Field)
 							{
-								// DeclaredOnly restricts lookup to the object's own type. A public
-								// field declared on a base class is still listed by GetFields, but
-								// this call then throws. The outer catch sets ErrorParsingObject
-								// and skips the remaining fields, while the fields added so far
-								// are kept.
-								fieldValue = Obj.GetType().InvokeMember(fieldName, BindingFlags.DeclaredOnly |
+								// The lookup includes base classes, as GetFields does, so an
+								// inherited public field is read too.
+								fieldValue = Obj.GetType().InvokeMember(fieldName,
 									BindingFlags.Instance | BindingFlags.Public| BindingFlags.NonPublic | BindingFlags.GetField,null,Obj,null);
 							}
 							else if(arrayFields[i].MemberType == MemberTypes.Property)
@@ -175,7 +172,7 @@ namespace LansaZa.Xml
 					XmlElement dataRow = xmlDoc.CreateElement(XmlDataRowTagName);
 					for(int x = 0; x < columns.Count; x++)
 					{
-						XmlElement xmlelement = xmlDoc.CreateElement(columns[x].ToString());
+						XmlElement xmlelement = xmlDoc.CreateElement(XmlConvert.EncodeLocalName(columns[x].ToString()));
 						// Column index x lines up with columns[x] because both follow the
 						// DT.Columns order.
 						if(DT.Rows[i][x] != System.DBNull.Value )
@@ -263,7 +260,7 @@ namespace LansaZa.Xml
 			// Columns come from the first row under the root only. A later row with an element
 			// name not in that row makes the assignment throw, which ends in an "Error parsing
 			// object" exception. Columns a row leaves out stay DBNull.
-			DataTable intemObject = CreateTableStructureFromXml(TableObject.FirstChild); 
+			DataTable intemObject = CreateTableStructureFromXml(TableObject.DocumentElement); 
 			if(intemObject == null)
 			{
 				errorCode = ErrorCode.ObjectIsNull;
@@ -272,9 +269,9 @@ namespace LansaZa.Xml
 			{
 				try
 				{
-					// Selecting the first child's name from the document returns the root element
-					// itself, whose children are the rows.
-					XmlNode intemNode = TableObject.SelectSingleNode(TableObject.FirstChild.Name);
+					// Selecting the root's name from the document returns the root element itself,
+					// whose children are the rows.
+					XmlNode intemNode = TableObject.SelectSingleNode(TableObject.DocumentElement.Name);
 					foreach(XmlNode i in intemNode.ChildNodes)
 					{            
 						DataRow newItem = intemObject.NewRow() ;
@@ -313,7 +310,7 @@ namespace LansaZa.Xml
 		/// <param name="code">Error Code (int)</param>
 		public static void AddErrorCodeBlock (ref XmlDocument Doc , int code)
 		{
-			AddErrorCodeBlock(ref Doc, code, "");
+			AddErrorCodeBlock(ref Doc, (ErrorCode)code, "");
 		}
 		/// <summary>
 		/// This method converts an outgoing XmlDocument(Provides ability to return error blocks on StoreProcedures)
@@ -364,7 +361,7 @@ namespace LansaZa.Xml
         /// <returns></returns>
         public static XmlNode ReturnErrorBlock(ErrorCode code)
         {
-            return ReturnErrorBlock((int)code, "");
+            return ReturnErrorBlock(code, "");
         }
         /// <summary>
         /// This method Returns an XmlNode 
@@ -388,7 +385,7 @@ namespace LansaZa.Xml
 			XmlDocument xmlDoc = new XmlDocument();
 			xmlDoc.LoadXml("<Response/>");
 
-            AddErrorCodeBlock(ref xmlDoc, (int)code, ProblemDescription);
+            AddErrorCodeBlock(ref xmlDoc, code, ProblemDescription);
 
 			return xmlDoc.DocumentElement;
 		}
