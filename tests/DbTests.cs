@@ -24,6 +24,15 @@ namespace Back.Tests
             public DBBit done;
         }
 
+        public class BlindRow : Blind
+        {
+        }
+
+        public class Named
+        {
+            public DBNVarChar name;
+        }
+
         public DbTests()
         {
             Configuration.ConnectionString = Connection;
@@ -96,6 +105,11 @@ namespace Back.Tests
             Assert.Equal("Roller", got.name.Value);
             Assert.Equal(new DateTime(2024, 12, 31, 13, 45, 10), got.made.Value);
             Assert.False(got.name.IsModified);
+            BaseOperation.Update(got, "t_blind", got.ID);
+            Assert.Equal(first + 2, (int)BaseOperation.Add(new BlindRow { name = "Roman", price = 1m }, "t_blind"));
+            BaseOperation.Add(new Named { name = "Pleated" }, "t_blind");
+            Assert.Equal(4, Execute.ExecuteQueryScalar("SELECT COUNT(*) FROM t_blind"));
+            Execute.ExecuteQueryVoid("DELETE FROM t_blind WHERE [ID] > " + (first + 1));
 
             BaseOperation.Set(new Blind { ID = 50, name = "Venetian", price = 5m }, "t_blind", new DBInt(50));
             BaseOperation.Set(new Blind { ID = 50, name = "Vertical", price = 6m }, "t_blind", new DBInt(50));
@@ -131,6 +145,7 @@ namespace Back.Tests
                 Assert.Equal(5UL, page.MaxRecords);
                 Assert.Equal(new object[] { "c", "b" }, new[] { page.DataSource.Rows[0]["name"], page.DataSource.Rows[1]["name"] });
                 Assert.Equal("ID", page.DataKeyField);
+                Assert.Equal(5, ListOperation.GetCustomList("ID", "name", 2, 1, false, "t_blind").DataSource.Rows.Count);
             }
             Assert.Null(ListOperation.GetCustomList("ID", "name", 2, 0, true, "t_blind", "[name] = 'z'").DataSource);
         }
@@ -179,15 +194,21 @@ namespace Back.Tests
             Hashtable self = new Hashtable();
             self["ID"] = new DBInt(id + 1);
             Assert.False(Library.CheckExistingAnotherRecord("t_blind", key, self));
+            Add("Roman", 20m);
+            self["price"] = new DBDecimal(20m);
+            Assert.True(Library.CheckExistingAnotherRecord("t_blind", key, self));
+            Assert.True(Library.CheckExistingAnotherRecord("t_blind", key, new Hashtable()));
         }
 
         [Fact]
         public void TransactionManagerCommitsAndRollsBack()
         {
             SqlTransaction tr = TransactionManager.BeginTransaction(IsolationLevel.ReadCommitted);
+            SqlConnection connection = tr.Connection;
             BaseOperation.Add(new Blind { name = "kept" }, "t_blind", tr);
             tr.Commit();
             TransactionManager.CloseTransaction(tr);
+            Assert.Equal(ConnectionState.Closed, connection.State);
             tr = TransactionManager.BeginTransaction();
             BaseOperation.Add(new Blind { name = "dropped" }, "t_blind", tr);
             tr.Rollback();

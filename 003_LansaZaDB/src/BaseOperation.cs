@@ -130,13 +130,11 @@ namespace LansaZa.DB
 			add.Append(values.ToString());
 			add.Append(") ");
 
-			if (identityColumnName.Length > 0)
+			if (identityDataType.Length > 0)
 			{
 				add.Append("select convert(");
 				add.Append(identityDataType);
-				add.Append(", ident_current('");
-				add.Append(tableName);
-				add.Append("'))");
+				add.Append(", scope_identity())");
 			}
 			return add.ToString();
 		}
@@ -636,7 +634,7 @@ namespace LansaZa.DB
 		/// <returns>Field's value</returns>
 		private static object GetField(object obj, string fieldName)
 		{
-			return obj.GetType().InvokeMember(fieldName, BindingFlags.DeclaredOnly | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.GetField, null, obj, null);
+			return obj.GetType().InvokeMember(fieldName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.GetField, null, obj, null);
 		}
 
 		/// <summary>
@@ -647,7 +645,7 @@ namespace LansaZa.DB
 		/// <param name="fieldName">Field name</param>
 		private static void SetField(object obj, object val, string fieldName)
 		{
-			obj.GetType().InvokeMember(fieldName, BindingFlags.DeclaredOnly | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.SetField, null, obj, new object[] { val });
+			obj.GetType().InvokeMember(fieldName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.SetField, null, obj, new object[] { val });
 		}
 		#endregion
 
@@ -790,6 +788,10 @@ namespace LansaZa.DB
 				}
 			}
 
+			// Nothing modified: a statement that changes nothing.
+			if (!isFirst)
+				return "select 0";
+
 			update.Append(" where [");
 			update.Append(identifierColumnName);
 			update.Append("] = ");
@@ -844,6 +846,9 @@ namespace LansaZa.DB
 				}
 			}
 			
+			if (!isFirst)
+				return "select 0";
+
 			update.Append(" where ");
 			update.Append(where);
 			

@@ -214,7 +214,7 @@ namespace LansaZa.DB
             int maxStrLen = 0;
             foreach (double identifier in identifierCollection)
             {
-                int strLen = identifier.ToString().Length;
+                int strLen = identifier.ToString(System.Globalization.CultureInfo.InvariantCulture).Length;
                 if (strLen > maxStrLen)
                     maxStrLen = strLen;
             }
@@ -223,7 +223,7 @@ namespace LansaZa.DB
             StringBuilder sb = new StringBuilder();
             foreach (double identifier in identifierCollection)
             {
-                sb.Append(identifier.ToString().PadLeft(itemLen, ' '));
+                sb.Append(identifier.ToString(System.Globalization.CultureInfo.InvariantCulture).PadLeft(itemLen, ' '));
             }
 
             strParam = new SqlParameter(strParamName, SqlDbType.Text);
@@ -272,7 +272,7 @@ namespace LansaZa.DB
             int maxStrLen = 0;
             foreach (decimal identifier in identifierCollection)
             {
-                int strLen = identifier.ToString().Length;
+                int strLen = identifier.ToString(System.Globalization.CultureInfo.InvariantCulture).Length;
                 if (strLen > maxStrLen)
                     maxStrLen = strLen;
             }
@@ -281,7 +281,7 @@ namespace LansaZa.DB
             StringBuilder sb = new StringBuilder();
             foreach (decimal identifier in identifierCollection)
             {
-                sb.Append(identifier.ToString().PadLeft(itemLen, ' '));
+                sb.Append(identifier.ToString(System.Globalization.CultureInfo.InvariantCulture).PadLeft(itemLen, ' '));
             }
 
             strParam = new SqlParameter(strParamName, SqlDbType.Text);
@@ -527,8 +527,13 @@ namespace LansaZa.DB
             sb.Append(QuoteIdentifier(tableName));
             sb.Append(" WHERE ");
             sb.Append(IdentifierCollectionToQueryWhere(anotherRecordidentifierCollection));
-            sb.Append(" AND ");
-            sb.Append(IdentifierCollectionToQueryWhere(excludeRecordidentifierCollection, "<>"));
+            // The excluded record is the one matching all of its identifiers at once.
+            if (excludeRecordidentifierCollection.Count > 0)
+            {
+                sb.Append(" AND NOT (");
+                sb.Append(IdentifierCollectionToQueryWhere(excludeRecordidentifierCollection));
+                sb.Append(")");
+            }
 
             Int32 count = (Int32)Execute.ExecuteQueryScalar((sb.ToString()));
             return count > 0;

@@ -67,14 +67,15 @@ namespace LansaZa.DB
 							case SqlDbType.Real:
 							case SqlDbType.BigInt:
 							case SqlDbType.TinyInt:
-							case SqlDbType.UniqueIdentifier:
 							case SqlDbType.Udt:
 							case SqlDbType.Variant:
-							case SqlDbType.Xml:
 							default:
 								paramEntry = paramInfo.Value.ToString();
 								break;
 							case SqlDbType.NVarChar:
+							case SqlDbType.NChar:
+							case SqlDbType.UniqueIdentifier:
+							case SqlDbType.Xml:
 							case SqlDbType.Char:
 							case SqlDbType.DateTime:
 							case SqlDbType.NText:
@@ -310,6 +311,12 @@ namespace LansaZa.DB
 					currentPageIndex = (int)Math.Ceiling((double)maxRecords / pageSize) - 1;
 				}
 			}
+			else
+			{
+				// Without paging the whole list is one page.
+				currentPageIndex = 0;
+				pageSize = (int)maxRecords;
+			}
 
 			DataTable pagedList = null;
 			if (Configuration.PagingMethod == Configuration.PagingMethodType.StoredProcedure)
@@ -404,6 +411,10 @@ namespace LansaZa.DB
 					sql.Append(dataSourceObjectName);
 					sql.Append(") as [it]");
 				}
+				else if (dataSourceType == DataSourceType.Function)
+				{
+					sql.Append(dataSourceObjectName);
+				}
 				else
 				{
 					sql.Append("[");
@@ -434,6 +445,10 @@ namespace LansaZa.DB
 					sql.Append("(");
 					sql.Append(dataSourceObjectName);
 					sql.Append(") as [it]");
+				}
+				else if (dataSourceType == DataSourceType.Function)
+				{
+					sql.Append(dataSourceObjectName);
 				}
 				else
 				{

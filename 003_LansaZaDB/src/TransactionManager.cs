@@ -9,6 +9,15 @@ namespace LansaZa.DB
     /// </summary>
     public abstract class TransactionManager
     {
+        // The connection of each transaction begun here: a completed transaction no longer reports it.
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<SqlTransaction, SqlConnection> connections = new System.Runtime.CompilerServices.ConditionalWeakTable<SqlTransaction, SqlConnection>();
+
+        private static SqlTransaction Track(SqlTransaction transaction)
+        {
+            connections.Add(transaction, transaction.Connection);
+            return transaction;
+        }
+
         /// <summary>
         /// Инициируем транзакцию и возвращаем объект класса соединения
         /// </summary>
@@ -17,7 +26,7 @@ namespace LansaZa.DB
         {
             SqlConnection connection = new SqlConnection(Configuration.ConnectionString);
             connection.Open();
-            return connection.BeginTransaction();
+            return Track(connection.BeginTransaction());
         }
 
         /// <summary>
@@ -28,21 +37,21 @@ namespace LansaZa.DB
         {
             SqlConnection connection = new SqlConnection(Configuration.ConnectionString);
             connection.Open();
-            return connection.BeginTransaction(iso);
+            return Track(connection.BeginTransaction(iso));
         }
 
         public static SqlTransaction BeginTransaction(string transactionName)
         {
             SqlConnection connection = new SqlConnection(Configuration.ConnectionString);
             connection.Open();
-            return connection.BeginTransaction(transactionName);
+            return Track(connection.BeginTransaction(transactionName));
         }
 
         public static SqlTransaction BeginTransaction(IsolationLevel iso, string transactionName)
         {
             SqlConnection connection = new SqlConnection(Configuration.ConnectionString);
             connection.Open();
-            return connection.BeginTransaction(iso, transactionName);
+            return Track(connection.BeginTransaction(iso, transactionName));
         }
         /// <summary>
         /// Закрываем выполненную транзакцию.
@@ -50,8 +59,11 @@ namespace LansaZa.DB
         /// <param name="transaction">Ссылка на объект транзакции.</param>
         public static void CloseTransaction(SqlTransaction transaction)
         {
-            if ((transaction != null) && (transaction.Connection != null) && (!(transaction.Connection.State == ConnectionState.Closed)))
-                transaction.Connection.Close();
+            SqlConnection connection = null;
+            if ((transaction != null) && !connections.TryGetValue(transaction, out connection))
+                connection = transaction.Connection;
+            if ((connection != null) && (!(connection.State == ConnectionState.Closed)))
+                connection.Close();
         }
     }
 }

@@ -22,9 +22,9 @@ namespace SqlServerStandIn
         {
             batch = MonthFirstDates(batch);
             List<Statement> statements = new List<Statement>();
-            // "insert ... select convert(int, ident_current('t'))": two statements with no ';'
+            // "insert ... select convert(int, scope_identity())": two statements with no ';'
             // between them; the identity is the session's last one, typed as the convert says.
-            Match ident = Regex.Match(batch, @"\)\s*select\s+convert\(\s*(\w+)\s*,\s*ident_current\('[^']*'\)\)\s*;?\s*$", I);
+            Match ident = Regex.Match(batch, @"\)\s*select\s+convert\(\s*(\w+)\s*,\s*scope_identity\(\)\)\s*;?\s*$", I);
             if (ident.Success)
             {
                 statements.Add(new Statement { Sql = Top(batch.Substring(0, ident.Index + 1)) });

@@ -115,13 +115,13 @@ namespace LansaZa.DB.DataType
 			}
 			else if (obj is DBBigInt)
 			{
-				return mIsNotNull ? mValue.Equals(((DBBigInt)obj).mValue) : false;
+				return ((DBBigInt)obj).Equals(mIsNotNull ? (object)mValue : null);
 			}
 			return false;
 		}
 		public override int GetHashCode()
 		{
-			return Value.GetHashCode();
+			return mIsNotNull ? mValue.GetHashCode() : 0;
 		}
 		public override string ToString()
 		{

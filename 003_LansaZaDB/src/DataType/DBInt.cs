@@ -121,7 +121,7 @@ namespace LansaZa.DB.DataType
                     else
                         if (obj is DBInt)
                         {
-                            return (mIsNotNull) && (mValue.Equals(((DBInt)obj).mValue));
+                            return ((DBInt)obj).Equals(mIsNotNull ? (object)mValue : null);
                         }
                         else
                             return false;
@@ -130,7 +130,7 @@ namespace LansaZa.DB.DataType
 
         public override int GetHashCode()
         {
-            return Value.GetHashCode();
+            return mIsNotNull ? mValue.GetHashCode() : 0;
         }
 
 

@@ -116,7 +116,7 @@ namespace LansaZa.DB.DataType
             } else
             if(obj is DBMoney)
             {
-                return (mIsNotNull) && (mValue.Equals(((DBMoney)obj).mValue));
+                return ((DBMoney)obj).Equals(mIsNotNull ? (object)mValue : null);
             }else
             return false;
             }
@@ -124,7 +124,7 @@ namespace LansaZa.DB.DataType
 
         public override int GetHashCode()
         {
-            return Value.GetHashCode(); 
+            return mIsNotNull ? mValue.GetHashCode() : 0;
         }
 
 

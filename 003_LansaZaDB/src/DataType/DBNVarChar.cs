@@ -41,7 +41,7 @@ namespace LansaZa.DB.DataType
 				}
 				else
 				{
-					return "'" + mValue.Replace("'", "''") + "'";
+					return "N'" + mValue.Replace("'", "''") + "'";
 				}
 			}
 		}
@@ -115,13 +115,13 @@ namespace LansaZa.DB.DataType
 			}
 			else if (obj is DBNVarChar)
 			{
-				return mIsNotNull ? mValue.Equals(((DBNVarChar)obj).mValue) : false;
+				return ((DBNVarChar)obj).Equals(mIsNotNull ? (object)mValue : null);
 			}
 			return false;
 		}
 		public override int GetHashCode()
 		{
-			return Value.GetHashCode();
+			return mIsNotNull ? mValue.GetHashCode() : 0;
 		}
 		public override string ToString()
 		{

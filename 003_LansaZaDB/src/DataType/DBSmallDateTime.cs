@@ -135,7 +135,7 @@ namespace LansaZa.DB.DataType
 			else if (obj is DateTime)
 				return (mIsNotNull && mValue.Equals((DateTime)obj));
 			else if (obj is DBSmallDateTime)
-				return (mIsNotNull && mValue.Equals(((DBSmallDateTime)obj).mValue));
+				return ((DBSmallDateTime)obj).Equals(mIsNotNull ? (object)mValue : null);
 			else
 				return false;
 		}
@@ -146,7 +146,7 @@ namespace LansaZa.DB.DataType
 		/// <returns>Hash-code</returns>
 		public override int GetHashCode()
 		{
-			return Value.GetHashCode();
+			return mIsNotNull ? mValue.GetHashCode() : 0;
 		}
 
 		/// <summary>

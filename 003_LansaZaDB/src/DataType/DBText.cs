@@ -146,7 +146,7 @@ namespace LansaZa.DB.DataType
 				return mIsNotNull && (mValue.Equals((string)obj));
 
 			if (obj is DBText)
-				return mIsNotNull && (mValue.Equals(((DBText)obj).mValue));
+				return ((DBText)obj).Equals(mIsNotNull ? (object)mValue : null);
 
 			return false;
 		}
@@ -157,7 +157,7 @@ namespace LansaZa.DB.DataType
 		/// <returns>An integer value that specifies a hash value for this DBValue.</returns>
 		public override int GetHashCode()
 		{
-			return this.Value.GetHashCode();
+			return mIsNotNull ? mValue.GetHashCode() : 0;
 		}
 
 		/// <summary>

@@ -144,9 +144,9 @@ namespace LansaZa.DB.DataType
 			else if (obj is System.DBNull)
 				return !mIsNotNull;
 			else if (obj is Array)
-				return (mIsNotNull && mValue.Equals((Array)obj));
+				return (mIsNotNull && System.Collections.StructuralComparisons.StructuralEqualityComparer.Equals(mValue, obj));
 			else if (obj is DBTimestamp)
-				return (mIsNotNull && mValue.Equals(((DBTimestamp)obj).mValue));
+				return ((DBTimestamp)obj).Equals(mIsNotNull ? (object)mValue : null);
 			else
 				return false;
 		}
@@ -157,7 +157,7 @@ namespace LansaZa.DB.DataType
 		/// <returns>Hash-code</returns>
 		public override int GetHashCode()
 		{
-			return Value.GetHashCode();
+			return mIsNotNull ? System.Collections.StructuralComparisons.StructuralEqualityComparer.GetHashCode(mValue) : 0;
 		}
 
 		/// <summary>

@@ -116,7 +116,7 @@ namespace LansaZa.DB.DataType
             } else
             if(obj is DBTinyInt)
             {
-                return (mIsNotNull) && (mValue.Equals(((DBTinyInt)obj).mValue));
+                return ((DBTinyInt)obj).Equals(mIsNotNull ? (object)mValue : null);
             }else
             return false;
             }
@@ -124,7 +124,7 @@ namespace LansaZa.DB.DataType
 
         public override int GetHashCode()
         {
-            return Value.GetHashCode(); 
+            return mIsNotNull ? mValue.GetHashCode() : 0;
         }
 
 

@@ -115,17 +115,17 @@ namespace LansaZa.DB.DataType
 			}
 			else if (obj is Array)
 			{
-				return mIsNotNull ? mValue.Equals((Array)obj) : false;
+				return mIsNotNull ? System.Collections.StructuralComparisons.StructuralEqualityComparer.Equals(mValue, obj) : false;
 			}
 			else if (obj is DBVarBinary)
 			{
-				return mIsNotNull ? mValue.Equals(((DBVarBinary)obj).mValue) : false;
+				return ((DBVarBinary)obj).Equals(mIsNotNull ? (object)mValue : null);
 			}
 			return false;
 		}
 		public override int GetHashCode()
 		{
-			return Value.GetHashCode();
+			return mIsNotNull ? System.Collections.StructuralComparisons.StructuralEqualityComparer.GetHashCode(mValue) : 0;
 		}
 		public override string ToString()
 		{

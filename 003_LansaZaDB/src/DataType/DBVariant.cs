@@ -46,8 +46,12 @@ namespace LansaZa.DB.DataType
 			{
 				if ( !mIsNotNull )
 					return "null";
-				else if ( mValue is string || mValue is char || mValue is SqlString )
+				else if ( mValue is string || mValue is char || mValue is SqlString || mValue is Guid )
 					return "'"+mValue.ToString().Replace("'","''")+"'";
+				else if ( mValue is DateTime )
+					return new DBDateTime(mValue).SQLValue;
+				else if ( mValue is byte[] )
+					return new DBVarBinary(mValue).SQLValue;
 				else
 					return mValue.ToString();
 			}
@@ -122,6 +126,9 @@ namespace LansaZa.DB.DataType
 			if (obj is DBNull)
 				return !mIsNotNull;
 
+			if (obj is DBVariant)
+				return ((DBVariant)obj).Equals(mIsNotNull ? mValue : null);
+
          return (mIsNotNull && (mValue.Equals(obj)));
       }
 
@@ -131,7 +138,7 @@ namespace LansaZa.DB.DataType
 		/// <returns>An integer value that specifies a hash value for this DBValue.</returns>
 		public override int GetHashCode()
 		{
-			return this.Value.GetHashCode();
+			return mIsNotNull ? mValue.GetHashCode() : 0;
 		}
 
 		/// <summary>

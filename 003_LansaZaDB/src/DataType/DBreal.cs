@@ -73,7 +73,7 @@ namespace LansaZa.DB.DataType
 		public DBReal(object val)
 		{
 			mIsModified = true;
-			if (val == null)
+			if (val == null || Convert.IsDBNull(val))
 			{
 				mValue		= 0;
 				mIsNotNull	= false;
@@ -135,7 +135,7 @@ namespace LansaZa.DB.DataType
 			else if (obj is float)
 				return (mIsNotNull && mValue.Equals((float)obj));
 			else if (obj is DBReal)
-				return (mIsNotNull && mValue.Equals(((DBReal)obj).mValue));
+				return ((DBReal)obj).Equals(mIsNotNull ? (object)mValue : null);
 			else
 				return false;
 		}
@@ -146,7 +146,7 @@ namespace LansaZa.DB.DataType
 		/// <returns>Hash-code</returns>
 		public override int GetHashCode()
 		{
-			return Value.GetHashCode();
+			return mIsNotNull ? mValue.GetHashCode() : 0;
 		}
 
 		/// <summary>

@@ -63,20 +63,16 @@ namespace LansaZa.DB.DataType
 		}
 
 		public override bool Equals(object obj) {
-			// A null wrapper counts as equal to null and DBNull; a null wrapper compared with
-			// another null wrapper is not equal, because the last check needs a value.
+			// A null wrapper counts as equal to null, DBNull and another null wrapper.
 			if (obj == null)				return ! mIsNotNull;
 			if (obj is System.DBNull)		return ! mIsNotNull;
 			if (obj is String)				return   mIsNotNull && mValue.Equals((string) obj);
 			if (! (obj is DBVarChar))		return false;
 
-			return mIsNotNull && mValue.Equals(((DBVarChar) obj).mValue);
+			return ((DBVarChar)obj).Equals(mIsNotNull ? (object)mValue : null);
 		}
 		public override int GetHashCode() {
-			// Unlike the other wrappers this reads the field rather than Value, so a null instance
-			// built through the constructor hashes as the empty string instead of throwing. A
-			// default instance has a null field and throws NullReferenceException here.
-			return mValue.GetHashCode();
+			return mIsNotNull ? mValue.GetHashCode() : 0;
 		}
 		public override string ToString() {
 			// Throws on a null instance rather than returning an empty string.
@@ -93,11 +89,7 @@ namespace LansaZa.DB.DataType
 	{
 		public bool IsNull { get { return ! mIsNotNull; } }
 		public System.Guid Value { get { if (mIsNotNull) return mValue; else throw new InvalidOperationException("Structure is null"); } }
-		/// <summary>
-		/// No quotes are added, so the caller must place this text where an unquoted identifier
-		/// literal is valid or quote it itself.
-		/// </summary>
-		public string SQLValue { get { if (!mIsNotNull) return "null"; return mValue.ToString(); } }
+		public string SQLValue { get { if (!mIsNotNull) return "null"; return "'" + mValue.ToString() + "'"; } }
 		public string SQLType { get { return "uniqueidentifier"; } }
 		private bool	mIsNotNull;
 		private bool	mIsModified;
@@ -131,12 +123,10 @@ namespace LansaZa.DB.DataType
 			if (obj is System.Guid)				return   mIsNotNull && mValue.Equals((System.Guid) obj);
 			if (! (obj is DBUniqueIdentifier))	return false;
 
-			return   mIsNotNull && mValue.Equals(((DBUniqueIdentifier) obj).mValue);
+			return ((DBUniqueIdentifier)obj).Equals(mIsNotNull ? (object)mValue : null);
 		}
 		public override int GetHashCode() {
-			// GetHashCode goes through Value, so it throws InvalidOperationException on a null
-			// instance; do not put null wrappers in hash-based collections.
-			return Value.GetHashCode();
+			return mIsNotNull ? mValue.GetHashCode() : 0;
 		}
 		public override string ToString() {
 			return Value.ToString();
@@ -196,10 +186,10 @@ namespace LansaZa.DB.DataType
 			if (obj is Boolean)			return   mIsNotNull && mValue.Equals((bool) obj);
 			if (! (obj is DBBit))		return false;
 
-			return mIsNotNull && mValue.Equals(((DBBit) obj).mValue);
+			return ((DBBit)obj).Equals(mIsNotNull ? (object)mValue : null);
 		}
 		public override int GetHashCode() {
-			return Value.GetHashCode();
+			return mIsNotNull ? mValue.GetHashCode() : 0;
 		}
 		public override string ToString() {
 			return Value.ToString();
@@ -254,10 +244,10 @@ namespace LansaZa.DB.DataType
 			if (obj is Int16)					return   mIsNotNull && mValue.Equals((Int16) obj);
 			if (! (obj is DBSmallInt))	return false;
 
-			return mIsNotNull && mValue.Equals(((DBSmallInt) obj).mValue);
+			return ((DBSmallInt)obj).Equals(mIsNotNull ? (object)mValue : null);
 		}
 		public override int GetHashCode() {
-			return Value.GetHashCode();
+			return mIsNotNull ? mValue.GetHashCode() : 0;
 		}
 		public override string ToString() {
 			return Value.ToString();
@@ -321,10 +311,10 @@ namespace LansaZa.DB.DataType
 			if (obj is decimal)					return   mIsNotNull && mValue.Equals((decimal) obj);
 			if (! (obj is DBSmallMoney))		return false;
 
-			return mIsNotNull && mValue.Equals(((DBSmallMoney) obj).mValue);
+			return ((DBSmallMoney)obj).Equals(mIsNotNull ? (object)mValue : null);
 		}
 		public override int GetHashCode() {
-			return Value.GetHashCode();
+			return mIsNotNull ? mValue.GetHashCode() : 0;
 		}
 		public override string ToString() {
 			return Value.ToString();
@@ -341,7 +331,7 @@ namespace LansaZa.DB.DataType
 	}
 	
 	/// <summary>
-	/// Same rules as DBVarChar, under the nchar type name; the literal carries no N prefix.
+	/// Same rules as DBVarChar, under the nchar type name; the literal carries the N prefix.
 	/// </summary>
 	[Serializable]
 	public struct DBNChar : IDBType, System.Data.SqlTypes.INullable
@@ -349,7 +339,7 @@ namespace LansaZa.DB.DataType
 		public bool IsNull { get { return ! mIsNotNull; } }
 		public string Value { get { if (mIsNotNull) return mValue; else throw new InvalidOperationException("Structure is null"); } }
 		public string SQLValue { get { if (!mIsNotNull) return "null";
-			return "'"+mValue.Replace("'","''")+"'"; } }
+			return "N'"+mValue.Replace("'","''")+"'"; } }
 		public string SQLType { get { return "nchar"; } }
 		private bool	mIsNotNull;
 		private bool	mIsModified;
@@ -383,10 +373,10 @@ namespace LansaZa.DB.DataType
 			if (obj is String)					return   mIsNotNull && mValue.Equals((string) obj);
 			if (! (obj is DBNChar))		return false;
 
-			return mIsNotNull && mValue.Equals(((DBNChar) obj).mValue);
+			return ((DBNChar)obj).Equals(mIsNotNull ? (object)mValue : null);
 		}
 		public override int GetHashCode() {
-			return Value.GetHashCode();
+			return mIsNotNull ? mValue.GetHashCode() : 0;
 		}
 		public override string ToString() {
 			return Value.ToString();
@@ -442,10 +432,10 @@ namespace LansaZa.DB.DataType
 			if (obj is double)					return   mIsNotNull && mValue.Equals((double) obj);
 			if (! (obj is DBFloat))			return false;
 
-			return mIsNotNull && mValue.Equals(((DBFloat) obj).mValue);
+			return ((DBFloat)obj).Equals(mIsNotNull ? (object)mValue : null);
 		}
 		public override int GetHashCode() {
-			return Value.GetHashCode();
+			return mIsNotNull ? mValue.GetHashCode() : 0;
 		}
 		public override string ToString() {
 			return Value.ToString();
@@ -504,10 +494,10 @@ namespace LansaZa.DB.DataType
 			if (obj is String)			return   mIsNotNull && mValue.Equals((string) obj);
 			if (! (obj is DBChar))		return false;
 
-			return mIsNotNull && mValue.Equals(((DBChar) obj).mValue);
+			return ((DBChar)obj).Equals(mIsNotNull ? (object)mValue : null);
 		}
 		public override int GetHashCode() {
-			return Value.GetHashCode();
+			return mIsNotNull ? mValue.GetHashCode() : 0;
 		}
 		public override string ToString() {
 			return Value.ToString();
@@ -564,10 +554,10 @@ namespace LansaZa.DB.DataType
 			if (obj is DateTime)				return   mIsNotNull && mValue.Equals((DateTime) obj);
 			if (! (obj is DBDateTime))	return false;
 
-			return mIsNotNull && mValue.Equals(((DBDateTime) obj).mValue);
+			return ((DBDateTime)obj).Equals(mIsNotNull ? (object)mValue : null);
 		}
 		public override int GetHashCode() {
-			return Value.GetHashCode();
+			return mIsNotNull ? mValue.GetHashCode() : 0;
 		}
 		public override string ToString() {
 			return Value.ToString();
@@ -633,15 +623,14 @@ namespace LansaZa.DB.DataType
 		public override bool Equals(object obj) {
 			if (obj == null)				return ! mIsNotNull;
 			if (obj is System.DBNull)		return ! mIsNotNull;
-			// This compares array references, not contents, so two arrays holding the same bytes
-			// are not equal.
-			if (obj is System.Array)		return   mIsNotNull && mValue.Equals((System.Array) obj);
+			// Arrays are equal when they hold the same bytes.
+			if (obj is System.Array)		return   mIsNotNull && System.Collections.StructuralComparisons.StructuralEqualityComparer.Equals(mValue, obj);
 			if (! (obj is DBBinary))		return false;
 
-			return mIsNotNull && mValue.Equals(((DBBinary) obj).mValue);
+			return ((DBBinary)obj).Equals(mIsNotNull ? (object)mValue : null);
 		}
 		public override int GetHashCode() {
-			return Value.GetHashCode();
+			return mIsNotNull ? System.Collections.StructuralComparisons.StructuralEqualityComparer.GetHashCode(mValue) : 0;
 		}
 		public override string ToString() {
 			return Value.ToString();
