@@ -105,25 +105,25 @@ namespace Back.Tests
         {
             File.WriteAllText(Path.Combine(Bin, "App.config"), File.ReadAllText(DeviceConfig).Replace("\"Login\" value=\"\"", "\"Login\" value=\"op\""));
             frmLogin form = new frmLogin();
-            Call(form, "main_Load");
+            Call(form, "frmLogin_Load");
             Assert.Equal("op", Get<TextBox>(form, "txtLogin").Text);
             Assert.Empty(dialogs.Shown);
 
             Sql("UPDATE [Version_Velronix] SET [version] = 1003");
-            Call(new frmLogin(), "main_Load");
+            Call(new frmLogin(), "frmLogin_Load");
             Assert.StartsWith("Failed to load application. Incorrect version.", dialogs.Shown[0]);
             Assert.Contains("DB ver. 10030", dialogs.Shown[0]);
 
             WebService.velronixWS.Url = "http://127.0.0.1:9/main.asmx";
-            Call(new frmLogin(), "main_Load");
+            Call(new frmLogin(), "frmLogin_Load");
             Assert.Equal(ZalvaTra.Constants.WS_NOT_AVAILABLE, dialogs.Shown[1]);
         }
 
         [Fact]
         public void ParametersScreenSavesOrGoesBack()
         {
-            parameters form = new parameters();
-            Call(form, "parameters_Load");
+            frmParameters form = new frmParameters();
+            Call(form, "frmParameters_Load");
             Assert.Equal(ServiceTests.Url, Get<TextBox>(form, "txtURL").Text);
             Get<TextBox>(form, "txtURL").Text = "127.0.0.1:8090/";
             Get<CheckBox>(form, "cbTriggerSoftAlways").Checked = true;

@@ -16,7 +16,7 @@ namespace ZalvaTra
         private Label lbLogin;
         private Label lbPass;
         private TextBox txtPass;
-        private Button button1;
+        private Button btCancel;
         /// <summary>
         /// Необходимая переменная конструктора.
         /// </summary>
@@ -32,15 +32,14 @@ namespace ZalvaTra
 
         private void btParameter_Click(object sender, EventArgs e)
         {
-            parameters main = new parameters();
-            main.Show();
+            new frmParameters().Show();
         }
 
         /// <summary>
         /// Saved parameters are loaded before the connection check, so the check uses the stored
         /// service address.
         /// </summary>
-        private void main_Load(object sender, EventArgs e)
+        private void frmLogin_Load(object sender, EventArgs e)
         {
             Parameters.Load();
 
@@ -145,7 +144,7 @@ namespace ZalvaTra
         {
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btCancel_Click(object sender, EventArgs e)
         {
             Application.Exit();
         }
@@ -178,7 +177,7 @@ namespace ZalvaTra
             this.lbLogin = new Label();
             this.lbPass = new Label();
             this.txtPass = new TextBox();
-            this.button1 = new Button();
+            this.btCancel = new Button();
             this.SuspendLayout();
             // 
             // statusBar
@@ -253,15 +252,15 @@ namespace ZalvaTra
             this.txtPass.Size = new System.Drawing.Size(164, 23);
             this.txtPass.TabIndex = 13;
             // 
-            // button1
+            // btCancel
             // 
-            this.button1.BackColor = Color.FromArgb(224, 224, 224);
-            this.button1.Location = new System.Drawing.Point(167, 131);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(78, 26);
-            this.button1.TabIndex = 15;
-            this.button1.Text = "Cancel";
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btCancel.BackColor = Color.FromArgb(224, 224, 224);
+            this.btCancel.Location = new System.Drawing.Point(167, 131);
+            this.btCancel.Name = "btCancel";
+            this.btCancel.Size = new System.Drawing.Size(78, 26);
+            this.btCancel.TabIndex = 15;
+            this.btCancel.Text = "Cancel";
+            this.btCancel.Click += new System.EventHandler(this.btCancel_Click);
             // 
             // frmLogin
             // 
@@ -270,7 +269,7 @@ namespace ZalvaTra
             this.AutoScroll = true;
             this.BackColor = System.Drawing.Color.Silver;
             this.ClientSize = new System.Drawing.Size(318, 275);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.btCancel);
             this.Controls.Add(this.lbPass);
             this.Controls.Add(this.txtPass);
             this.Controls.Add(this.lbLogin);
@@ -283,7 +282,7 @@ namespace ZalvaTra
             this.MinimizeBox = false;
             this.Name = "frmLogin";
             this.Text = "ZalvaTra - Login";
-            this.Load += new System.EventHandler(this.main_Load);
+            this.Load += new System.EventHandler(this.frmLogin_Load);
             this.Closed += new System.EventHandler(this.frmLogin_Closed);
             this.Closing += new System.ComponentModel.CancelEventHandler(this.frmLogin_Closing);
             this.ResumeLayout(false);

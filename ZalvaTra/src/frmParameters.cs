@@ -9,9 +9,9 @@ namespace ZalvaTra
 	/// Edits the web service address and the soft-trigger flag held in the shared config. It reads
 	/// that config on Load, so the config must exist first.
 	/// </summary>
-	public class parameters : System.Windows.Forms.Form
+	public class frmParameters : System.Windows.Forms.Form
 	{
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label lbURL;
         private System.Windows.Forms.TextBox txtURL;
         private System.Windows.Forms.Button btBack;
         private System.Windows.Forms.Button btSave;
@@ -21,7 +21,7 @@ namespace ZalvaTra
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        public parameters()
+        public frmParameters()
         {
             //
             // Обязательный вызов для поддержки конструктора форм Windows
@@ -34,7 +34,7 @@ namespace ZalvaTra
             Close();
         }
 
-        private void parameters_Load(object sender, EventArgs e)
+        private void frmParameters_Load(object sender, EventArgs e)
         {
             txtURL.Text = GlobalInstance.config.WSUrl;
             cbTriggerSoftAlways.Checked = GlobalInstance.config.triggerSoftAlways;
@@ -70,19 +70,19 @@ namespace ZalvaTra
 		/// </summary>
 		private void InitializeComponent()
 		{
-            label1 = new Label();
+            lbURL = new Label();
             txtURL = new TextBox();
             btBack = new Button();
             btSave = new Button();
             cbTriggerSoftAlways = new CheckBox();
             SuspendLayout();
             // 
-            // label1
+            // lbURL
             // 
-            label1.Location = new Point(15, 42);
-            label1.Name = "label1";
-            label1.Size = new Size(281, 20);
-            label1.Text = "WEB Service URL";
+            lbURL.Location = new Point(15, 42);
+            lbURL.Name = "lbURL";
+            lbURL.Size = new Size(281, 20);
+            lbURL.Text = "WEB Service URL";
             // 
             // txtURL
             // 
@@ -121,7 +121,7 @@ namespace ZalvaTra
             cbTriggerSoftAlways.TabIndex = 5;
             cbTriggerSoftAlways.Text = "Trigger Soft Always";
             // 
-            // parameters
+            // frmParameters
             // 
             AutoScaleDimensions = new SizeF(96F, 96F);
             AutoScaleMode = AutoScaleMode.Dpi;
@@ -132,10 +132,10 @@ namespace ZalvaTra
             Controls.Add(btSave);
             Controls.Add(btBack);
             Controls.Add(txtURL);
-            Controls.Add(label1);
-            Name = "parameters";
+            Controls.Add(lbURL);
+            Name = "frmParameters";
             Text = "ZalvaTra - Parameters";
-            Load += new EventHandler(parameters_Load);
+            Load += new EventHandler(frmParameters_Load);
             ResumeLayout(false);
         }
         #endregion
