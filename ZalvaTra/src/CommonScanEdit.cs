@@ -31,7 +31,7 @@ namespace ZalvaTra
                 value = value.Remove(0, 1);
                 try
                 {
-                    int x = Convert.ToInt32(value);
+                    Convert.ToInt32(value);
                     result = true;
                 }
                 catch
@@ -76,7 +76,7 @@ namespace ZalvaTra
             bool result = false;
             // Empty input is rejected before indexing. The prefix must be E in either case, and it
             // is checked here because the base check removes it.
-            if (value == string.Empty || value.ToUpper()[0] != "E"[0])
+            if (value == string.Empty || value.ToUpper()[0] != 'E')
             {
                 MessageBox.Show("Incorrect format of Employee barcode");
                 Edit.Text = string.Empty;

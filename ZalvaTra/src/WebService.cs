@@ -18,7 +18,6 @@ namespace ZalvaTra
         /// </summary>
         static WebService()
         {
-            velronixWS = null;
             velronixWS = new main();
             // Timeout is in milliseconds: 120000 gives each call two minutes before it fails.
             velronixWS.Timeout = 120000;

@@ -22,7 +22,7 @@ namespace ZalvaTra
         private StatusBar statusBar;
         private Label lbTitle;
         private TextBox edReasonCode;
-        private Label label1;
+        private Label lbReasonCode;
         private TextBox edAuth;
         private Label lbAuth;
         public void _OnAfterCorrectScan(object sender)
@@ -94,7 +94,7 @@ namespace ZalvaTra
             this.lbTitle = new System.Windows.Forms.Label();
             this.panelReasonCode = new System.Windows.Forms.Panel();
             this.edReasonCode = new System.Windows.Forms.TextBox();
-            this.label1 = new System.Windows.Forms.Label();
+            this.lbReasonCode = new System.Windows.Forms.Label();
             this.panelAuth = new System.Windows.Forms.Panel();
             this.edAuth = new System.Windows.Forms.TextBox();
             this.lbAuth = new System.Windows.Forms.Label();
@@ -129,7 +129,7 @@ namespace ZalvaTra
             // 
             this.panelReasonCode.BackColor = System.Drawing.Color.Gainsboro;
             this.panelReasonCode.Controls.Add(this.edReasonCode);
-            this.panelReasonCode.Controls.Add(this.label1);
+            this.panelReasonCode.Controls.Add(this.lbReasonCode);
             this.panelReasonCode.Dock = System.Windows.Forms.DockStyle.Top;
             this.panelReasonCode.Location = new System.Drawing.Point(0, 38);
             this.panelReasonCode.Name = "panelReasonCode";
@@ -142,13 +142,13 @@ namespace ZalvaTra
             this.edReasonCode.Size = new System.Drawing.Size(187, 23);
             this.edReasonCode.TabIndex = 1;
             // 
-            // label1
+            // lbReasonCode
             //
-            this.label1.Location = new System.Drawing.Point(7, 9);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(106, 20);
-            this.label1.Text = "Reason Code:";
-            this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleRight; 
+            this.lbReasonCode.Location = new System.Drawing.Point(7, 9);
+            this.lbReasonCode.Name = "lbReasonCode";
+            this.lbReasonCode.Size = new System.Drawing.Size(106, 20);
+            this.lbReasonCode.Text = "Reason Code:";
+            this.lbReasonCode.TextAlign = System.Drawing.ContentAlignment.MiddleRight; 
             // 
             // panelAuth
             // 
