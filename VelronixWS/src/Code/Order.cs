@@ -46,7 +46,7 @@ namespace VelronixWS.Code
 
         public static int GetOrderNoByID(int orderID)
         {
-            return Convert.ToInt32(Code.Common.GetNameByID("Order", "order_id", orderID)); ;
+            return Convert.ToInt32(Code.Common.GetNameByID("Order", "order_id", orderID));
         }
 
         #region Unblock/Block methods

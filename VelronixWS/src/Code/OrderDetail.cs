@@ -101,20 +101,20 @@ namespace VelronixWS.Code
 			// Only the first row's "id" is used; it is passed to the procedure as @ID.
 			int processTransactionID = Convert.ToInt32(table.Rows[0]["id"]);
 
-			SqlParameter oReturnBooleanResult1 = new SqlParameter("@ReturnCode", DbType.Int32);
-			SqlParameter oReturnBooleanResult2 = new SqlParameter("@ReturnID", DbType.Int32);
+			SqlParameter paramReturnCode = new SqlParameter("@ReturnCode", DbType.Int32);
+			SqlParameter paramReturnID = new SqlParameter("@ReturnID", DbType.Int32);
 			// The string outputs start as DBNull and need an explicit Size, because an output
 			// string parameter with size 0 cannot receive a value.
-			SqlParameter oReturnTextResult3 = new SqlParameter("@ReturnMessage", System.DBNull.Value);
-			SqlParameter oReturnTextResult4 = new SqlParameter("@ReturnWarningMessage", System.DBNull.Value);
-			oReturnBooleanResult1.Direction = ParameterDirection.Output;
-			oReturnBooleanResult2.Direction = ParameterDirection.Output;
-			oReturnTextResult3.DbType = DbType.String;
-			oReturnTextResult3.Size = 1000;
-			oReturnTextResult3.Direction = ParameterDirection.Output;
-			oReturnTextResult4.DbType = DbType.String;
-			oReturnTextResult4.Size = 200;
-			oReturnTextResult4.Direction = ParameterDirection.Output;
+			SqlParameter paramReturnMessage = new SqlParameter("@ReturnMessage", System.DBNull.Value);
+			SqlParameter paramReturnWarningMessage = new SqlParameter("@ReturnWarningMessage", System.DBNull.Value);
+			paramReturnCode.Direction = ParameterDirection.Output;
+			paramReturnID.Direction = ParameterDirection.Output;
+			paramReturnMessage.DbType = DbType.String;
+			paramReturnMessage.Size = 1000;
+			paramReturnMessage.Direction = ParameterDirection.Output;
+			paramReturnWarningMessage.DbType = DbType.String;
+			paramReturnWarningMessage.Size = 200;
+			paramReturnWarningMessage.Direction = ParameterDirection.Output;
 
 			Execute.ExecuteProcedureScalar("BlindWIPScanProcessing", Resources.ServiceConfig.DBConnectionString,
 				new SqlParameter("@ID", processTransactionID),
@@ -126,17 +126,17 @@ namespace VelronixWS.Code
 				new SqlParameter("@EmployeeID", employeeID),
 				new SqlParameter("@CompanyID", Resources.ServiceConfig.CompanyID),
 				new SqlParameter("@ProcessID", processID),
-				oReturnBooleanResult1,
-				oReturnBooleanResult2,
-				oReturnTextResult3,
-				oReturnTextResult4);
+				paramReturnCode,
+				paramReturnID,
+				paramReturnMessage,
+				paramReturnWarningMessage);
 
-			result.code = Convert.ToInt32(oReturnBooleanResult1.Value);
+			result.code = Convert.ToInt32(paramReturnCode.Value);
 			// A NULL output comes back as DBNull, and ToString on DBNull gives an empty string, so
 			// id and the messages are never null here.
-			result.id = oReturnBooleanResult2.Value.ToString();
-			result.message = oReturnTextResult3.Value.ToString();
-			result.warningMessage = oReturnTextResult4.Value.ToString();
+			result.id = paramReturnID.Value.ToString();
+			result.message = paramReturnMessage.Value.ToString();
+			result.warningMessage = paramReturnWarningMessage.Value.ToString();
 			return result;
 		}
 
@@ -175,16 +175,16 @@ namespace VelronixWS.Code
 
 			int processTransactionID = Convert.ToInt32(table.Rows[0]["id"]);
 
-			SqlParameter oReturnBooleanResult1 = new SqlParameter("@ReturnCode", DbType.Int32);
-			SqlParameter oReturnTextResult3 = new SqlParameter("@ReturnMessage", System.DBNull.Value);
-			SqlParameter oReturnTextResult4 = new SqlParameter("@ReturnWarningMessage", System.DBNull.Value);
-			oReturnBooleanResult1.Direction = ParameterDirection.Output;
-			oReturnTextResult3.DbType = DbType.String;
-			oReturnTextResult3.Size = 1000;
-			oReturnTextResult3.Direction = ParameterDirection.Output;
-			oReturnTextResult4.DbType = DbType.String;
-			oReturnTextResult4.Size = 200;
-			oReturnTextResult4.Direction = ParameterDirection.Output;
+			SqlParameter paramReturnCode = new SqlParameter("@ReturnCode", DbType.Int32);
+			SqlParameter paramReturnMessage = new SqlParameter("@ReturnMessage", System.DBNull.Value);
+			SqlParameter paramReturnWarningMessage = new SqlParameter("@ReturnWarningMessage", System.DBNull.Value);
+			paramReturnCode.Direction = ParameterDirection.Output;
+			paramReturnMessage.DbType = DbType.String;
+			paramReturnMessage.Size = 1000;
+			paramReturnMessage.Direction = ParameterDirection.Output;
+			paramReturnWarningMessage.DbType = DbType.String;
+			paramReturnWarningMessage.Size = 200;
+			paramReturnWarningMessage.Direction = ParameterDirection.Output;
 
 			Execute.ExecuteProcedureScalar("BlindMadeScanProcessing", Resources.ServiceConfig.DBConnectionString,
 				new SqlParameter("@ID", processTransactionID),
@@ -196,13 +196,13 @@ namespace VelronixWS.Code
 				new SqlParameter("@EmployeeID", employeeID),
 				new SqlParameter("@CompanyID", Resources.ServiceConfig.CompanyID),
 				new SqlParameter("@ProcessID", processID),
-				oReturnBooleanResult1,
-				oReturnTextResult3,
-				oReturnTextResult4);
+				paramReturnCode,
+				paramReturnMessage,
+				paramReturnWarningMessage);
 
-			result.code = Convert.ToInt32(oReturnBooleanResult1.Value);
-			result.message = oReturnTextResult3.Value.ToString();
-			result.warningMessage = oReturnTextResult4.Value.ToString();
+			result.code = Convert.ToInt32(paramReturnCode.Value);
+			result.message = paramReturnMessage.Value.ToString();
+			result.warningMessage = paramReturnWarningMessage.Value.ToString();
 			return result;
 		}
 
@@ -214,12 +214,12 @@ namespace VelronixWS.Code
 		{
 			Common.CMResult result = new Common.CMResult();
 
-			SqlParameter oReturnBooleanResult1 = new SqlParameter("@ReturnCode", DbType.Int32);
-			SqlParameter oReturnTextResult3 = new SqlParameter("@ReturnMessage", System.DBNull.Value);
-			oReturnBooleanResult1.Direction = ParameterDirection.Output;
-			oReturnTextResult3.DbType = DbType.String;
-			oReturnTextResult3.Size = 1000;
-			oReturnTextResult3.Direction = ParameterDirection.Output;
+			SqlParameter paramReturnCode = new SqlParameter("@ReturnCode", DbType.Int32);
+			SqlParameter paramReturnMessage = new SqlParameter("@ReturnMessage", System.DBNull.Value);
+			paramReturnCode.Direction = ParameterDirection.Output;
+			paramReturnMessage.DbType = DbType.String;
+			paramReturnMessage.Size = 1000;
+			paramReturnMessage.Direction = ParameterDirection.Output;
 
 			Execute.ExecuteProcedureScalar("QCBlindScanProcessing", Resources.ServiceConfig.DBConnectionString,
 				new SqlParameter("@OrderDetailID", detail.detailD),
@@ -227,11 +227,11 @@ namespace VelronixWS.Code
 				new SqlParameter("@EmployeeID", employeeID),
 				new SqlParameter("@OperatorID", operatorID),
 				new SqlParameter("@CompanyID", Resources.ServiceConfig.CompanyID),
-				oReturnBooleanResult1,
-				oReturnTextResult3);
+				paramReturnCode,
+				paramReturnMessage);
 
-			result.code = Convert.ToInt32(oReturnBooleanResult1.Value);
-			result.message = oReturnTextResult3.Value.ToString();
+			result.code = Convert.ToInt32(paramReturnCode.Value);
+			result.message = paramReturnMessage.Value.ToString();
 			return result;
 		}
 

@@ -88,12 +88,12 @@ namespace VelronixWS.Code
 				}
 			}
 
-			SqlParameter oReturnBooleanResult1 = new SqlParameter("@ReturnCode", DbType.Int32);
-			SqlParameter oReturnTextResult3 = new SqlParameter("@ReturnMessage", System.DBNull.Value);
-			oReturnBooleanResult1.Direction = ParameterDirection.Output;
-			oReturnTextResult3.DbType = DbType.String;
-			oReturnTextResult3.Size = 1000;
-			oReturnTextResult3.Direction = ParameterDirection.Output;
+			SqlParameter paramReturnCode = new SqlParameter("@ReturnCode", DbType.Int32);
+			SqlParameter paramReturnMessage = new SqlParameter("@ReturnMessage", System.DBNull.Value);
+			paramReturnCode.Direction = ParameterDirection.Output;
+			paramReturnMessage.DbType = DbType.String;
+			paramReturnMessage.Size = 1000;
+			paramReturnMessage.Direction = ParameterDirection.Output;
 
 			Execute.ExecuteProcedureScalar("BlindProcessScanProcessing",Resources.ServiceConfig.DBConnectionString,
 				new SqlParameter("@OperatorID", operatorID),
@@ -103,11 +103,11 @@ namespace VelronixWS.Code
 				new SqlParameter("@CompName", deviceName),
 				new SqlParameter("@LoginName", VelronixWS.Code.User.GetLoginByID(operatorID)),
 				new SqlParameter("@CompanyID", Resources.ServiceConfig.CompanyID),
-				oReturnBooleanResult1,
-				oReturnTextResult3);
+				paramReturnCode,
+				paramReturnMessage);
 
-			result.code = Convert.ToInt32(oReturnBooleanResult1.Value);
-			result.message = oReturnTextResult3.Value.ToString();
+			result.code = Convert.ToInt32(paramReturnCode.Value);
+			result.message = paramReturnMessage.Value.ToString();
 			return result;
 		}
 

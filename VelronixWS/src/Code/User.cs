@@ -44,9 +44,9 @@ namespace VelronixWS.Code
 				encryptedPassword = Common.EncryptPassword(password);
 
 			// Passed to User_Login as a fixed input value of 100.
-			SqlParameter oUserIDResult = new SqlParameter("@USER_ID", 100);
+			SqlParameter oUserIDInput = new SqlParameter("@USER_ID", 100);
 			SqlParameter oPWDInput = new SqlParameter("@PWD", encryptedPassword);
-			SqlParameter oLOGINIInput = new SqlParameter("@LOGIN", login);
+			SqlParameter oLoginInput = new SqlParameter("@LOGIN", login);
 			SqlParameter oCompanyIDInput = new SqlParameter("@COMPANY", Resources.ServiceConfig.CompanyID);
 			SqlParameter oDeviceNameInput = new SqlParameter("@ComputerName", deviceName);
 			SqlParameter oOperatorID = new SqlParameter("@ID", System.Data.SqlDbType.Int);
@@ -60,9 +60,9 @@ namespace VelronixWS.Code
 
 			LansaZa.DB.Execute.ExecuteProcedureVoid("[User_Login]", Resources.ServiceConfig.DBConnectionString,
 				oOperatorID,
-				oUserIDResult,
+				oUserIDInput,
 				oPWDInput,
-				oLOGINIInput,
+				oLoginInput,
 				oCompanyIDInput,
 				oErrorTypeResult,
 				oPasswordExpiryDateResult,
@@ -73,8 +73,8 @@ namespace VelronixWS.Code
 			int loginErrorType = Convert.ToInt32(oErrorTypeResult.Value);
 			// A NULL output counts as no session from this computer.
 			int userActivityIDWithSameComputerName = oUserActivityIDWithSameComputerNameResult.Value == DBNull.Value ? 0 : Convert.ToInt32(oUserActivityIDWithSameComputerNameResult.Value);
-			LoginResult login1 = new LoginResult();
-			login1.code = LoginResultCode.UnknownError;
+			LoginResult loginResult = new LoginResult();
+			loginResult.code = LoginResultCode.UnknownError;
 			// Error type 1 means the login is already active. A session from the same computer can
 			// be cleared when isAllowRelogin is set; a session elsewhere cannot.
 			if (loginErrorType == 1)
@@ -91,24 +91,24 @@ namespace VelronixWS.Code
 							new SqlParameter("@FieldValue", userActivityIDWithSameComputerName));
 						return Login(login, password, deviceName, false);
 					}
-					login1.code = LoginResultCode.AlreadyInSystemRelogin;
-					login1.message = "This username is already in use in the system. Click continue to logout your current session and login to the system again";
-					return login1;
+					loginResult.code = LoginResultCode.AlreadyInSystemRelogin;
+					loginResult.message = "This username is already in use in the system. Click continue to logout your current session and login to the system again";
+					return loginResult;
 				}
 				else
 				{
-					login1.code = LoginResultCode.AlreadyInSystem;
-					login1.message = "This username is already in use in the system. Please select another username or try later.";
-					return login1;
+					loginResult.code = LoginResultCode.AlreadyInSystem;
+					loginResult.message = "This username is already in use in the system. Please select another username or try later.";
+					return loginResult;
 				}
 			}
 			else
 			{
 				if (loginErrorType == 2)
 				{
-					login1.code = LoginResultCode.AccDisabled;
-					login1.message = "This account has been disabled.";
-					return login1;
+					loginResult.code = LoginResultCode.AccDisabled;
+					loginResult.message = "This account has been disabled.";
+					return loginResult;
 				}
 				else
 				{
@@ -121,25 +121,25 @@ namespace VelronixWS.Code
 							if (DateTime.Now >= Convert.ToDateTime(oPasswordExpiryDateResult.Value))
 							{
 								Logout(operatorID);
-								login1.message = "Password date expired. Please change your password";
-								login1.code = LoginResultCode.PassExpired;
-								return login1;
+								loginResult.message = "Password date expired. Please change your password";
+								loginResult.code = LoginResultCode.PassExpired;
+								return loginResult;
 							}
 					}
 					else
 					{
-						login1.code = LoginResultCode.IncorrectData;
-						login1.message = "Please enter the correct Login and Password information";
-						return login1;
+						loginResult.code = LoginResultCode.IncorrectData;
+						loginResult.message = "Please enter the correct Login and Password information";
+						return loginResult;
 					}
 					// Permissions come back as one string in the "Result" column.
 					DataRow permissions = LansaZa.DB.Execute.ExecuteProcedureDataRow("[WS_GetPermissions]",
 								Resources.ServiceConfig.DBConnectionString,
 								new SqlParameter("@UserID", operatorID));
-					login1.permission = permissions["Result"].ToString();
-					login1.code = LoginResultCode.OK;
-					login1.operatorID = operatorID;
-					return login1;
+					loginResult.permission = permissions["Result"].ToString();
+					loginResult.code = LoginResultCode.OK;
+					loginResult.operatorID = operatorID;
+					return loginResult;
 				}
 			}
 		}
