@@ -105,7 +105,7 @@ namespace LansaZa.DB.DataType
 		/// <returns>An DBNText object.</returns>
 		public static implicit operator DBNText(string val)
 		{
-			return new DBNText((object)val);
+			return new DBNText(val);
 		}
 
 		/// <summary>
@@ -125,7 +125,7 @@ namespace LansaZa.DB.DataType
 		/// <returns>An DBNText object.</returns>
       public static implicit operator DBNText(System.DBNull val)
 		{
-			return new DBNText((object)null);
+			return new DBNText(null);
 		}
 
 		/// <summary>

@@ -105,7 +105,7 @@ namespace LansaZa.DB.DataType
 		/// <returns>An DBText object.</returns>
 		public static implicit operator DBText(string val)
 		{
-			return new DBText((object)val);
+			return new DBText(val);
 		}
 
 		/// <summary>
@@ -125,7 +125,7 @@ namespace LansaZa.DB.DataType
 		/// <returns>An DBText object.</returns>
       public static implicit operator DBText(System.DBNull val)
 		{
-			return new DBText((object)null);
+			return new DBText(null);
 		}
 
 		/// <summary>

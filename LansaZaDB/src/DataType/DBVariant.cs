@@ -109,7 +109,7 @@ namespace LansaZa.DB.DataType
 		/// <returns>An DBValue object.</returns>
 		public static implicit operator DBVariant(System.DBNull val)
 		{
-			return new DBVariant((object)null);
+			return new DBVariant(null);
 		}
 
 		/// <summary>
