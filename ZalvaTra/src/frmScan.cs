@@ -25,9 +25,9 @@ namespace ZalvaTra
         };
         public frmScan Sender = null;
         private ScanType _scanType;
-        private ComboBox cmbH1;
-        private ComboBox cmbH2;
-        private ComboBox cmbH3;
+        private ComboBox cmbStep1;
+        private ComboBox cmbStep2;
+        private ComboBox cmbStep3;
         public StatusBar _statusBar;
 
         public frmScan(ScanType scanType)
@@ -49,38 +49,38 @@ namespace ZalvaTra
                     this.Text = "Pick List Validation";
                     // In pick-list and misc mode the three combo boxes act as a step tracker: an
                     // index of -1 means that step is still waiting for its scan.
-                    cmbH1 = new ComboBox();
-                    cmbH2 = new ComboBox();
-                    cmbH3 = new ComboBox();
-                    this.Controls.Add(cmbH1);
-                    this.Controls.Add(cmbH2);
-                    this.Controls.Add(cmbH3);
+                    cmbStep1 = new ComboBox();
+                    cmbStep2 = new ComboBox();
+                    cmbStep3 = new ComboBox();
+                    this.Controls.Add(cmbStep1);
+                    this.Controls.Add(cmbStep2);
+                    this.Controls.Add(cmbStep3);
                     StartPickListValidation(true);
                 }
                 if (_scanType == ScanType.MiscScan)
                 {
                     this.Text = "Misc Scan";
-                    cmbH1 = new ComboBox();
-                    cmbH2 = new ComboBox();
-                    cmbH3 = new ComboBox();
-                    this.Controls.Add(cmbH1);
-                    this.Controls.Add(cmbH2);
-                    this.Controls.Add(cmbH3);
+                    cmbStep1 = new ComboBox();
+                    cmbStep2 = new ComboBox();
+                    cmbStep3 = new ComboBox();
+                    this.Controls.Add(cmbStep1);
+                    this.Controls.Add(cmbStep2);
+                    this.Controls.Add(cmbStep3);
                     panelDate.Visible = true;
                     dtDate.Value = DateTime.Now.Date;
                     // Employee and manager lists are fetched separately so that selecting in one
                     // box does not move the other.
-                    cmbH1.DataSource = WebService.GetEmployeeList(EmployeeType.etEmployee);
-                    cmbH1.DisplayMember = "Name";
-                    cmbH1.ValueMember = "id";
-                    cmbH2.DataSource = WebService.GetEmployeeList(EmployeeType.etEmployee);
-                    cmbH2.DisplayMember = "Name";
-                    cmbH2.ValueMember = "id";
+                    cmbStep1.DataSource = WebService.GetEmployeeList(EmployeeType.etEmployee);
+                    cmbStep1.DisplayMember = "Name";
+                    cmbStep1.ValueMember = "id";
+                    cmbStep2.DataSource = WebService.GetEmployeeList(EmployeeType.etEmployee);
+                    cmbStep2.DisplayMember = "Name";
+                    cmbStep2.ValueMember = "id";
                     // The process table is read again in MiscScan for its NumberOfMinutes column,
                     // so it must stay a DataTable whose rows line up with the combo indexes.
-                    cmbH3.DataSource = WebService.GetProcesses(true);
-                    cmbH3.DisplayMember = "name";
-                    cmbH3.ValueMember = "id";
+                    cmbStep3.DataSource = WebService.GetProcesses(true);
+                    cmbStep3.DisplayMember = "name";
+                    cmbStep3.ValueMember = "id";
                     StartMiscScan(true);
                 }
                 if (_scanType == ScanType.BlindProcessScan)
@@ -140,7 +140,7 @@ namespace ZalvaTra
         {
             textBox.Text = string.Empty;
             CMResult result = null;
-            if (cmbH1.SelectedIndex == -1)
+            if (cmbStep1.SelectedIndex == -1)
             {
                 // Only a Detail barcode can start a picking list. An id of "0" from the fabric
                 // lookup counts as a rejection, and the tracker stays at step one.
@@ -157,8 +157,8 @@ namespace ZalvaTra
                         // text as Value. PickListValidation later turns that Value into an
                         // integer, so the barcode text must be numeric.
                         ListItem item = new ListItem(result.id, barcode);
-                        cmbH1.Items.Add(item);
-                        cmbH1.SelectedIndex = 0;
+                        cmbStep1.Items.Add(item);
+                        cmbStep1.SelectedIndex = 0;
                         textBox.Text += Environment.NewLine + "Please scan Box Blind Barcode";
                         return;
                     }
@@ -169,7 +169,7 @@ namespace ZalvaTra
                 return;
             }
             
-            if (cmbH2.SelectedIndex == -1)
+            if (cmbStep2.SelectedIndex == -1)
             {
                 result = WebService.BoxBlindBarcodeScan(barcode);
                 textBox.Text = result.message;
@@ -177,8 +177,8 @@ namespace ZalvaTra
                 if (result.code > 0)
                 {
                     ListItem item = new ListItem(result.id, barcode);
-                    cmbH2.Items.Add(item);
-                    cmbH2.SelectedIndex = 0;
+                    cmbStep2.Items.Add(item);
+                    cmbStep2.SelectedIndex = 0;
                     // Without a mandatory batch scan, validation runs as soon as the box blind is
                     // accepted.
                     if (GlobalInstance.config.velronixParameter.IsMandatoryPickListBatchNoScan)
@@ -201,16 +201,16 @@ namespace ZalvaTra
             // because PickListValidation resets the tracker once it finishes.
             if (GlobalInstance.config.velronixParameter.IsMandatoryPickListBatchNoScan)
             {
-                if (cmbH3.SelectedIndex == -1)
+                if (cmbStep3.SelectedIndex == -1)
                 {
                     // The batch is checked against the picking-list item's ID, its fabric code.
-                    result = WebService.CheckBatchNo((cmbH1.SelectedItem as ListItem).ID, barcode);
+                    result = WebService.CheckBatchNo((cmbStep1.SelectedItem as ListItem).ID, barcode);
                     textBox.Text = result.message;
                     if (result.code > 0)
                     {
                         ListItem item = new ListItem(result.id, barcode);
-                        cmbH3.Items.Add(item);
-                        cmbH3.SelectedIndex = 0;
+                        cmbStep3.Items.Add(item);
+                        cmbStep3.SelectedIndex = 0;
                         PickListValidation();
                     }
                 }
@@ -221,14 +221,14 @@ namespace ZalvaTra
         {
             // When no batch was scanned, batch id "0" and an empty batch value are sent.
             ListItem batch = new ListItem("0", string.Empty);
-            if (cmbH3.SelectedIndex != -1)
+            if (cmbStep3.SelectedIndex != -1)
             {
-                batch.ID = (cmbH3.SelectedItem as ListItem).ID;
-                batch.Value = (cmbH3.SelectedItem as ListItem).Value;
+                batch.ID = (cmbStep3.SelectedItem as ListItem).ID;
+                batch.Value = (cmbStep3.SelectedItem as ListItem).Value;
             }
             // Argument order: box blind id, picking-list id, picking-list barcode as an integer,
             // batch id, batch barcode.
-            CMResult result = WebService.PickListValidation((cmbH2.SelectedItem as ListItem).ID, (cmbH1.SelectedItem as ListItem).ID, Convert.ToInt32((cmbH1.SelectedItem as ListItem).Value), Convert.ToInt32(batch.ID), batch.Value);
+            CMResult result = WebService.PickListValidation((cmbStep2.SelectedItem as ListItem).ID, (cmbStep1.SelectedItem as ListItem).ID, Convert.ToInt32((cmbStep1.SelectedItem as ListItem).Value), Convert.ToInt32(batch.ID), batch.Value);
             if (textBox.Text != string.Empty)
                 textBox.Text += Environment.NewLine + Common.GetTextBoxValue(result.message);
             else
@@ -243,9 +243,9 @@ namespace ZalvaTra
         {
             // Items are cleared rather than deselected, because pick-list boxes hold only the one
             // item added per step.
-            cmbH1.Items.Clear();
-            cmbH2.Items.Clear();
-            cmbH3.Items.Clear();
+            cmbStep1.Items.Clear();
+            cmbStep2.Items.Clear();
+            cmbStep3.Items.Clear();
             if (isClearText)
                 textBox.Text = "Please scan Picking List Barcode";
             else
@@ -256,9 +256,9 @@ namespace ZalvaTra
         {
             // Misc boxes are data-bound, so only the selection is cleared and the loaded lists
             // stay.
-            cmbH1.SelectedIndex = -1;
-            cmbH2.SelectedIndex = -1;
-            cmbH3.SelectedIndex = -1;
+            cmbStep1.SelectedIndex = -1;
+            cmbStep2.SelectedIndex = -1;
+            cmbStep3.SelectedIndex = -1;
             if (isClearText)
                 textBox.Text = "Please scan Employee Barcode";
             else
@@ -275,7 +275,7 @@ namespace ZalvaTra
             VelronixWS.Barcode _barcode = WebService.BarcodeValidate(barcode);
             if (_barcode == null)
                 return;
-            if (cmbH1.SelectedIndex == -1)
+            if (cmbStep1.SelectedIndex == -1)
             {
                 if (_barcode.type != BarcodeType.Employee)
                 {
@@ -291,11 +291,11 @@ namespace ZalvaTra
                 {
                     // Setting SelectedValue to an id that is not in the list leaves the index at
                     // -1, so the same step is asked for again.
-                    cmbH1.SelectedValue = _barcode.employeeID;
-                    textBox.Text = cmbH1.SelectedIndex == -1 ? "Please scan Employee Barcode" : "Please scan Manager Barcode";
+                    cmbStep1.SelectedValue = _barcode.employeeID;
+                    textBox.Text = cmbStep1.SelectedIndex == -1 ? "Please scan Employee Barcode" : "Please scan Manager Barcode";
                 }
             }
-            else if (cmbH2.SelectedIndex == -1)
+            else if (cmbStep2.SelectedIndex == -1)
             {
                 if (_barcode.type != BarcodeType.Employee)
                 {
@@ -309,11 +309,11 @@ namespace ZalvaTra
                 }
                 else
                 {
-                    cmbH2.SelectedValue = _barcode.employeeID;
-                    textBox.Text = cmbH2.SelectedIndex == -1 ? "Please scan Manager Barcode" : "Please scan Process Barcode";
+                    cmbStep2.SelectedValue = _barcode.employeeID;
+                    textBox.Text = cmbStep2.SelectedIndex == -1 ? "Please scan Manager Barcode" : "Please scan Process Barcode";
                 }
             }
-            else if (cmbH3.SelectedIndex == -1)
+            else if (cmbStep3.SelectedIndex == -1)
             {
                 if (_barcode.type != BarcodeType.Process)
                 {
@@ -327,12 +327,12 @@ namespace ZalvaTra
                 }
                 else
                 {
-                    cmbH3.SelectedValue = _barcode.processID;
+                    cmbStep3.SelectedValue = _barcode.processID;
                     // On failure only the process step is asked for again; employee and manager
                     // stay selected.
                     if (!MiscScan())
                     {
-                        cmbH3.SelectedIndex = -1;
+                        cmbStep3.SelectedIndex = -1;
                         textBox.Text += Environment.NewLine + "Please scan Process Barcode";
                     }
                 }
@@ -345,23 +345,23 @@ namespace ZalvaTra
         /// </summary>
         private bool MiscScan()
         {
-            int employeeID = Convert.ToInt32(cmbH1.SelectedValue);
-            int managerID = Convert.ToInt32(cmbH2.SelectedValue);
-            int processID = Convert.ToInt32(cmbH3.SelectedValue);
+            int employeeID = Convert.ToInt32(cmbStep1.SelectedValue);
+            int managerID = Convert.ToInt32(cmbStep2.SelectedValue);
+            int processID = Convert.ToInt32(cmbStep3.SelectedValue);
             if ((employeeID == 0) || (managerID == 0) || (processID == 0))
                 return false;
             double number = 0;
             try
             {
-                DataTable dt = (DataTable)cmbH3.DataSource;
+                DataTable dt = (DataTable)cmbStep3.DataSource;
                 // Minutes are read from the process row at the selected index, so the combo order
                 // must match the DataTable rows.
-                number = Convert.ToDouble(dt.Rows[cmbH3.SelectedIndex]["NumberOfMinutes"]);
+                number = Convert.ToDouble(dt.Rows[cmbStep3.SelectedIndex]["NumberOfMinutes"]);
             }
             catch
             {
                 // Clearing the process means the next scan is treated as a process barcode again.
-                cmbH3.SelectedIndex = -1;
+                cmbStep3.SelectedIndex = -1;
                 textBox.Text = "Incorrect Format of Number of Minutes value";
                 return false;
             }
