@@ -229,12 +229,12 @@ namespace VelronixWS.Code
             return barCode;
         }
 
-        public static string GetNameByID(string tableName, string nameColumn, int iD)
+        public static string GetNameByID(string tableName, string nameColumn, int id)
         {
             DataRow row = Execute.ExecuteProcedureDataRow("GetRecordByField", Resources.ServiceConfig.DBConnectionString,
                                                                                                      new SqlParameter("@TableName", tableName),
                                                                                                      new SqlParameter("@FieldName", "ID"),
-                                                                                                     new SqlParameter("@FieldValue", iD));
+                                                                                                     new SqlParameter("@FieldValue", id));
             return Convert.ToString(row[nameColumn]);
         }
 

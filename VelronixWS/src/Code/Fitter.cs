@@ -15,14 +15,14 @@ namespace VelronixWS.Code
             OK
         }
 
-        public static AuthorisationEmployee CheckAuthorisationEmployee(int barcorde)
+        public static AuthorisationEmployee CheckAuthorisationEmployee(int barcode)
         {
             AuthorisationEmployee result = AuthorisationEmployee.NotFound;
 
             DataRow row = Execute.ExecuteProcedureDataRow("GetRecordsByTwoField", Resources.ServiceConfig.DBConnectionString,
                                                                                                      new SqlParameter("@TableName", "Fitter"),
                                                                                                      new SqlParameter("@FieldName1", "barcode"),
-                                                                                                     new SqlParameter("@FieldValue1", barcorde),
+                                                                                                     new SqlParameter("@FieldValue1", barcode),
                                                                                                       new SqlParameter("@FieldName2", "company_id"),
                                                                                                      new SqlParameter("@FieldValue2", Resources.ServiceConfig.CompanyID));
             if (row != null)

@@ -22,9 +22,9 @@ namespace VelronixWS.Code
 
         public class OrderAmend
         {
-            public static System.Data.DataRow GetDetails(Int32 iD)
+            public static System.Data.DataRow GetDetails(Int32 id)
             {
-                return Execute.ExecuteProcedureDataRow("[DBLayer_Get_Details]", Resources.ServiceConfig.DBConnectionString, new SqlParameter("@TableName", "OrderAmend"), new SqlParameter("@ID", iD), new SqlParameter("@FieldName", "ID"));
+                return Execute.ExecuteProcedureDataRow("[DBLayer_Get_Details]", Resources.ServiceConfig.DBConnectionString, new SqlParameter("@TableName", "OrderAmend"), new SqlParameter("@ID", id), new SqlParameter("@FieldName", "ID"));
             }
             public class Details
             {

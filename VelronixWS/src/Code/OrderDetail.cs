@@ -12,13 +12,13 @@ namespace VelronixWS.Code
     /// </summary>
     public class OrderDetail
     {
-        public static int GetOrderIDByID(int iD)
+        public static int GetOrderIDByID(int id)
         {
             System.Data.DataRow oItem = LansaZa.DB.Execute.ExecuteProcedureDataRow("GetRecordByField", Resources.ServiceConfig.DBConnectionString, new System.Data.SqlClient.SqlParameter[]
 			{
 				new System.Data.SqlClient.SqlParameter("@TableName", "OrderDetail"),
 				new System.Data.SqlClient.SqlParameter("@FieldName", "id"),
-				new System.Data.SqlClient.SqlParameter("@FieldValue", iD)
+				new System.Data.SqlClient.SqlParameter("@FieldValue", id)
 			});
             // A null row from GetRecordByField (no detail with that id) makes this indexer throw
             // rather than return 0.

@@ -25,9 +25,9 @@ namespace VelronixWS.Code
             return dataTable;
         }
 
-        public static string GetProcessNameByID(int iD)
+        public static string GetProcessNameByID(int id)
         {
-            return Common.GetNameByID("ProcessType", "description", iD);
+            return Common.GetNameByID("ProcessType", "description", id);
         }
 
         /// <summary>
