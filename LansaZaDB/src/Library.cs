@@ -86,8 +86,7 @@ namespace LansaZa.DB
                 return "";
                 
             string strSortDirection = isAscending ? " ASC" : " DESC";
-            string strQuerySort = sortField + strSortDirection;
-            return strQuerySort;
+            return sortField + strSortDirection;
         }
         
         public static void GetListParamsBigInt(long[] identifierCollection, out SqlParameter strParam, out SqlParameter itemLenParam)

@@ -7,9 +7,7 @@ namespace ZalvaTra {
         public static string GetTextBoxValue(string value) {
             // Each "|n" becomes its own line of dashes, so "A|nB" shows A, the separator line,
             // then B.
-            string result = value.Replace(Constants.NEW_LINE, Environment.NewLine + Constants.TEXT_SEPARATOR + Environment.NewLine);
-
-            return result;
+            return value.Replace(Constants.NEW_LINE, Environment.NewLine + Constants.TEXT_SEPARATOR + Environment.NewLine);
         }
 
         public static string GetLocalIPAddress() {

@@ -123,8 +123,7 @@ namespace ZalvaTra
         {
             IsAuthorisationRequired = false;
             RescanReasonCodeID = 0;
-            bool result = false;
-            return result;
+            return false;
         }
 
         public ReasonCodeScanEdit(TextBox edit, ScanEvent onAfterCorrectScan)
