@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Back.Tests
 {
-    // The scanner program's jobs through its forms' own handlers, against the service tests/run
+    // The scanner program through its forms' own handlers, against the service tests/run
     // starts; scans arrive through frmScan's scan handler with the device stand-in's ScanData.
     public class ClientTests : IDisposable
     {

@@ -9,7 +9,7 @@ namespace ZalvaTra
 	/// </summary>
 	public class frmMain : System.Windows.Forms.Form
 	{
-		public frmLogin sender = null;
+		public frmLogin formSender = null;
 		private System.Windows.Forms.Panel panel;
 		private System.Windows.Forms.Button btQCBlindScan;
 		private System.Windows.Forms.Button btDespatchOrderScan;
@@ -48,9 +48,9 @@ namespace ZalvaTra
 		/// <summary>
 		/// The login form is kept so this form can refer back to the screen that opened it.
 		/// </summary>
-		public frmMain(frmLogin _sender)
+		public frmMain(frmLogin sender)
 		{
-			this.sender = _sender;
+			this.formSender = sender;
 			//
 			// Required for Windows Form Designer support
 			//
