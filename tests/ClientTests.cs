@@ -29,7 +29,7 @@ namespace Back.Tests
             if (GlobalInstance.config == null)
                 GlobalInstance.config = new Config();
             config = GlobalInstance.config;
-            config.isAuturized = false;
+            config.isAuthorized = false;
             config.main = null;
             config.scan = null;
             config.deviceName = "MobileDevice-tests";
@@ -39,7 +39,7 @@ namespace Back.Tests
 
         public void Dispose()
         {
-            config.isAuturized = false;
+            config.isAuthorized = false;
             foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))
                 form.Close();
             dialogs.Dispose();
@@ -171,7 +171,7 @@ namespace Back.Tests
             Sql("UPDATE [Parameter5] SET [IsMandatoryPickListBatchNoScan] = NULL");
             Get<TextBox>(form, "txtPass").Text = "pass";
             Call(form, "btLogin_Click");
-            Assert.True(config.isAuturized);
+            Assert.True(config.isAuthorized);
             Assert.Equal(1, config.operatorID);
             Assert.True(config.main.Visible);
             Assert.True(Get<Timer>(form, "timer").Enabled);
@@ -187,7 +187,7 @@ namespace Back.Tests
             Call(LoginScreen("here", "pass"), "btLogin_Click");
             Assert.StartsWith("This username is already in use in the system. Click continue", dialogs.Shown[0]);
             Assert.Equal(5, config.operatorID);
-            Assert.True(config.isAuturized);
+            Assert.True(config.isAuthorized);
         }
 
         [Fact]
@@ -300,7 +300,7 @@ namespace Back.Tests
             frmMain main = new frmMain(null);
             main.Show();
             Call(main, "btLogOut_Click");
-            Assert.False(config.isAuturized);
+            Assert.False(config.isAuthorized);
             Assert.False(main.Visible);
             Assert.Equal(0, Execute.ExecuteQueryScalar("SELECT COUNT(*) FROM [User_Activity] WHERE [user_id] = 1", ServiceTests.Database));
         }
@@ -330,7 +330,7 @@ namespace Back.Tests
             Assert.Same(main, config.main);
             new ZalvaTra.VelronixWS.main { Url = ServiceTests.Url }.Logout(config.operatorID);
             Call(login, "timer_Tick");
-            Assert.False(config.isAuturized);
+            Assert.False(config.isAuthorized);
             Assert.Null(config.main);
             Assert.Null(config.scan);
             Assert.False(main.Visible);

@@ -49,7 +49,7 @@ namespace ZalvaTra
 		/// <summary>
 		/// Read by the main form's Closing handler; while true the main form refuses to close.
 		/// </summary>
-		public bool isAuturized = false;
+		public bool isAuthorized = false;
 		public int operatorID = 0;
 			
 		/// <summary>

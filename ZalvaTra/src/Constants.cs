@@ -13,7 +13,7 @@ namespace ZalvaTra {
         public static string WS_PARAMETER_NAME = "WebServiceURL";
         public static string TSA_PARAMETER_NAME = "TriggerSoftAlways";
 
-        public static string WS_UNDECRED_CODE = "Web service code is undeclared. Please contact support";
+        public static string WS_UNDECLARED_CODE = "Web service code is undeclared. Please contact support";
 
         public static string OPERATOR_AUTHORIZED = "You have authorized in Velronix. Plese log out.";
 

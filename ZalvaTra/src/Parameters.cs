@@ -82,9 +82,9 @@ namespace ZalvaTra
 
             XmlNodeList appSettings = doc.GetElementsByTagName("appSettings");
             // Tracks which keys were found so missing ones are appended instead of lost.
-            bool ws_param_isfinded = false;
-            bool tsa_param_isfinded = false;
-            bool login_param_isfinded = false;
+            bool ws_param_isfound = false;
+            bool tsa_param_isfound = false;
+            bool login_param_isfound = false;
             foreach (XmlNode node in appSettings)
             {
                 foreach (XmlNode chdnode in node.ChildNodes)
@@ -92,23 +92,23 @@ namespace ZalvaTra
                     if ((chdnode.Attributes["key"].Value == Constants.WS_PARAMETER_NAME))
                     {
                         chdnode.Attributes["value"].Value = GlobalInstance.config.WSUrl;
-                        ws_param_isfinded = true;
+                        ws_param_isfound = true;
                     }
 
                     if ((chdnode.Attributes["key"].Value == Constants.TSA_PARAMETER_NAME))
                     {
                         chdnode.Attributes["value"].Value = GlobalInstance.config.triggerSoftAlways.ToString();
-                        tsa_param_isfinded = true;
+                        tsa_param_isfound = true;
                     }
                     if ((chdnode.Attributes["key"].Value == Constants.LOGIN_PARAMETER_NAME))
                     {
                         chdnode.Attributes["value"].Value = GlobalInstance.config.login;
-                        login_param_isfinded = true;
+                        login_param_isfound = true;
                     }
                 }
             }
 
-            if (!ws_param_isfinded)
+            if (!ws_param_isfound)
             {
                 XmlNode node = doc.CreateElement("add");
                 XmlAttribute att =  doc.CreateAttribute("key");
@@ -122,7 +122,7 @@ namespace ZalvaTra
                 appSettings[0].AppendChild(node);
             }
 
-            if (!tsa_param_isfinded)
+            if (!tsa_param_isfound)
             {
                 XmlNode node =  doc.CreateElement("add");
                 XmlAttribute att =  doc.CreateAttribute("key");
@@ -133,7 +133,7 @@ namespace ZalvaTra
                 node.Attributes.Append(att2);
                 appSettings[0].AppendChild(node);
             }
-            if(!login_param_isfinded)
+            if(!login_param_isfound)
             {
                 XmlNode node = doc.CreateElement("add");
                 XmlAttribute att =  doc.CreateAttribute("key");

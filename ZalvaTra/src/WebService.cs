@@ -132,7 +132,7 @@ namespace ZalvaTra
                     return false;
                 }
             
-                GlobalInstance.config.isAuturized = true;
+                GlobalInstance.config.isAuthorized = true;
                 GlobalInstance.config.operatorID = result.operatorID;
                 GlobalInstance.config.permissions = result.permission;
                 // Each parameter is fetched from the server after login; an unparsable value
@@ -151,7 +151,7 @@ namespace ZalvaTra
             }
             catch (Exception ex)
             {
-                GlobalInstance.config.isAuturized = false;
+                GlobalInstance.config.isAuthorized = false;
                 GlobalInstance.config.playError();
                 MessageBox.Show(Constants.WS_NOT_AVAILABLE + '\n' + ex.Message + "\nLogin");
                 return false;
@@ -254,7 +254,7 @@ namespace ZalvaTra
             try
             {
                 velronixWS.Logout(GlobalInstance.config.operatorID);
-                GlobalInstance.config.isAuturized = false;
+                GlobalInstance.config.isAuthorized = false;
             }
             catch (Exception ex)
             {

@@ -74,7 +74,7 @@ namespace ZalvaTra
         /// </summary>
         private void frmLogin_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            if (GlobalInstance.config.isAuturized)
+            if (GlobalInstance.config.isAuthorized)
             {
                 MessageBox.Show(Constants.OPERATOR_AUTHORIZED);
                 e.Cancel = true;
@@ -125,7 +125,7 @@ namespace ZalvaTra
             if (!isLoginExists)
             {
                 timer.Enabled = false;
-                GlobalInstance.config.isAuturized = false;
+                GlobalInstance.config.isAuthorized = false;
                 while (GlobalInstance.config.scan != null)
                 {
                     Form scan = GlobalInstance.config.scan;

@@ -63,7 +63,7 @@ namespace ZalvaTra
 		/// </summary>
 		private void frmMain_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			if (GlobalInstance.config.isAuturized)
+			if (GlobalInstance.config.isAuthorized)
 			{
 				MessageBox.Show( Constants.OPERATOR_AUTHORIZED );
 				e.Cancel = true;
