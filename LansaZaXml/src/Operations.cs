@@ -260,8 +260,8 @@ namespace LansaZa.Xml
 			// Columns come from the first row under the root only. A later row with an element
 			// name not in that row makes the assignment throw, which ends in an "Error parsing
 			// object" exception. Columns a row leaves out stay DBNull.
-			DataTable intemObject = CreateTableStructureFromXml(TableObject.DocumentElement); 
-			if(intemObject == null)
+			DataTable itemObject = CreateTableStructureFromXml(TableObject.DocumentElement); 
+			if(itemObject == null)
 			{
 				errorCode = ErrorCode.ObjectIsNull;
 			}
@@ -271,17 +271,17 @@ namespace LansaZa.Xml
 				{
 					// Selecting the root's name from the document returns the root element itself,
 					// whose children are the rows.
-					XmlNode intemNode = TableObject.SelectSingleNode(TableObject.DocumentElement.Name);
-					foreach(XmlNode i in intemNode.ChildNodes)
+					XmlNode itemNode = TableObject.SelectSingleNode(TableObject.DocumentElement.Name);
+					foreach(XmlNode i in itemNode.ChildNodes)
 					{            
-						DataRow newItem = intemObject.NewRow() ;
+						DataRow newItem = itemObject.NewRow() ;
 						foreach(XmlNode i2    in    i.ChildNodes)
 						{
 							// Values are stored as raw inner text. Columns are created without a
 							// type, so every column holds strings.
 							newItem[i2.Name] = i2.InnerText ;
 						}
-						intemObject.Rows.Add(newItem);
+						itemObject.Rows.Add(newItem);
 					}	
 				}catch{errorCode = ErrorCode.ErrorParsingObject;}
 			}
@@ -291,7 +291,7 @@ namespace LansaZa.Xml
 				// partial table is returned.
 				throw new Exception(ErrorMessage[(int)errorCode].ToString());
 			}
-			return intemObject;
+			return itemObject;
 		}
 
 		/// <summary>
@@ -520,8 +520,8 @@ namespace LansaZa.Xml
 			{
 				// If the root has no child, FirstChild is null and the exception is caught. The
 				// caller then receives null and reports "Object is null".
-				XmlNodeList intemNode = TableDescriptor.SelectNodes(TableDescriptor.FirstChild.Name);
-				XmlNode TemplateNode = intemNode[0];
+				XmlNodeList itemNode = TableDescriptor.SelectNodes(TableDescriptor.FirstChild.Name);
+				XmlNode TemplateNode = itemNode[0];
 
 				foreach(XmlNode i    in    TemplateNode.ChildNodes)
 				{
@@ -542,11 +542,11 @@ namespace LansaZa.Xml
 		/// <returns>Hashtable</returns>
 		public static Hashtable GetHashtableFromXml(string XmlText)
 		{
-			XmlDocument intemObject = new XmlDocument();
+			XmlDocument itemObject = new XmlDocument();
 			// External resources are not resolved while loading, as with the other string loaders.
-			intemObject.XmlResolver = null;
-			intemObject.LoadXml(XmlText);
-			return GetHashtableFromXml(intemObject.DocumentElement);
+			itemObject.XmlResolver = null;
+			itemObject.LoadXml(XmlText);
+			return GetHashtableFromXml(itemObject.DocumentElement);
 		}
 		/// <summary>
 		/// Returns a Hashtable Reverting the Converted HashtableToXml
@@ -556,7 +556,7 @@ namespace LansaZa.Xml
 		public static Hashtable GetHashtableFromXml(XmlNode XmlHashtable)
 		{
 			Hashtable retTable = new Hashtable();
-			XmlNode intemNode = XmlHashtable.SelectSingleNode(XmlHashtable.Name);
+			XmlNode itemNode = XmlHashtable.SelectSingleNode(XmlHashtable.Name);
 		
 			foreach(XmlNode i    in    XmlHashtable.ChildNodes)
 			{
