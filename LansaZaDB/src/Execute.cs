@@ -277,7 +277,6 @@ namespace LansaZa.DB
       /// <returns>Resulted scalar value.</returns>
       public static object ExecuteProcedureScalar(string procedureName, SqlTransaction transaction, params SqlParameter[] parameters)
       {
-         object result = null;
          SqlCommand cmd = new SqlCommand(procedureName);
 
          cmd.Transaction = transaction;
@@ -288,9 +287,7 @@ namespace LansaZa.DB
          foreach (SqlParameter p in parameters)
             cmd.Parameters.Add(p);
 
-         result = cmd.ExecuteScalar();
-
-         return result;
+         return cmd.ExecuteScalar();
       }
 
 
@@ -604,16 +601,13 @@ namespace LansaZa.DB
       /// <returns>Resulted scalar value.</returns>
       public static object ExecuteQueryScalar(string query, SqlTransaction transaction)
       {
-         object result = null;
          SqlCommand cmd = new SqlCommand(query);
 
          cmd.Transaction = transaction;
          cmd.Connection = transaction.Connection;
          cmd.CommandTimeout = Configuration.CommandTimeout;
 
-         result = cmd.ExecuteScalar();
-
-         return result;
+         return cmd.ExecuteScalar();
       }
 
 

@@ -78,13 +78,11 @@ namespace VelronixWS.Code
 			{
 				if (Convert.ToInt32(row["type"]) == Constants.ProcessTypeCode.WIP)
 				{
-					result = OrderDetail.BlindWIPScan(detail, deviceName, VelronixWS.Code.User.GetLoginByID(operatorID), operatorID, employeeID, processID);
-					return result;
+					return OrderDetail.BlindWIPScan(detail, deviceName, VelronixWS.Code.User.GetLoginByID(operatorID), operatorID, employeeID, processID);
 				}
 				if (Convert.ToInt32(row["type"]) == Constants.ProcessTypeCode.MADE)
 				{
-					result = OrderDetail.BlindMadeScan(detail, deviceName, VelronixWS.Code.User.GetLoginByID(operatorID), operatorID, employeeID, processID);
-					return result;
+					return OrderDetail.BlindMadeScan(detail, deviceName, VelronixWS.Code.User.GetLoginByID(operatorID), operatorID, employeeID, processID);
 				}
 			}
 
