@@ -112,6 +112,9 @@ namespace Back.Tests
             doc.LoadXml("<Response><DataRow/></Response>");
             Operations.AddErrorCodeBlock(ref doc, Operations.ErrorCode.DataIsNotFound, "none");
             Assert.Equal("<Response><Error><Code>3</Code><Description>none</Description></Error><DataRow /></Response>", doc.OuterXml);
+            doc.LoadXml("<R/>");
+            Operations.AddErrorCodeBlock(ref doc, 9);
+            Assert.Equal("<R><Error><Code>9</Code><Description></Description></Error></R>", doc.OuterXml);
             Assert.Equal("<Response><Error><Code>6</Code><Description>bad</Description></Error></Response>", Operations.ReturnCustomErrorBlock("bad").OuterXml);
             Assert.Equal("<Response><Error><Code>8</Code><Description>User Is Not Logged</Description></Error></Response>", Operations.ReturnErrorBlock(Operations.ErrorCode.UserIsNotLogged).OuterXml);
         }

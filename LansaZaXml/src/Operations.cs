@@ -112,7 +112,7 @@ namespace LansaZa.Xml
 			// code can appear together.
 			docElement.AppendChild(dataRow);
 			if(AddErrorNode)
-				AddErrorCodeBlock(ref xmlDoc,(int)errorCode);
+				AddErrorCodeBlock(ref xmlDoc,errorCode);
 
 			// The root element is returned. Its document stays reachable through OwnerDocument for
 			// callers adding more nodes.
@@ -209,7 +209,7 @@ namespace LansaZa.Xml
 				}
 			}
 			if(AddErrorNode)
-				AddErrorCodeBlock(ref xmlDoc,(int)errorCode);
+				AddErrorCodeBlock(ref xmlDoc,errorCode);
 
 			return xmlDoc.DocumentElement;
 		}
@@ -310,7 +310,7 @@ namespace LansaZa.Xml
 		/// <param name="code">Error Code (int)</param>
 		public static void AddErrorCodeBlock (ref XmlDocument Doc , int code)
 		{
-			AddErrorCodeBlock(ref Doc, (ErrorCode)code, "");
+			AddErrorCodeBlock(ref Doc, code, "");
 		}
 		/// <summary>
 		/// This method converts an outgoing XmlDocument(Provides ability to return error blocks on StoreProcedures)
